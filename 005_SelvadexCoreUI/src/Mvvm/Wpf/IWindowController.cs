@@ -1,0 +1,7 @@
+namespace Selvadex.Core.UI.Mvvm.Wpf
+{
+    public interface IWindowController : IInputController
+    {
+        IWindowControllerContext Context { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Selvadex.Core.UI.UIBuilding
+{
+    public interface IReadOnlyControlStrategy
+    {
+        void ApplyReadOnly(object control, bool isReadOnly);
+    }
+}

@@ -1,0 +1,8 @@
+namespace Selvadex.Core.UI.UIBuilding
+{
+    public enum UIBuildingContextType
+    {
+        LoadingEntityValues,
+        SavingEntityValues
+    }
+}

@@ -1,0 +1,8 @@
+namespace Selvadex.Core.UI.UIBuilding.Web
+{
+    public enum CustomLayoutMode
+    {
+        Attach,
+        Build
+    }
+}

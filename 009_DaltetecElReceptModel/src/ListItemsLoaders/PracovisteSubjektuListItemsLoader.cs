@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Web;
+using Selvadex.Core.Assertion.Attributes;
+using Selvadex.Core.Caching;
+using Selvadex.Core.Logging.Attributes;
+using Selvadex.Core.UI.Metadata;
+using Selvadex.Core.UI.Metadata.ListItemsLoading;
+using Daltetec.ElRecept.Model.Subjekty;
+using Daltetec.ElRecept.Model.Wsc;
+using Daltetec.ElRecept.Model.Wsc.Wsc;
+
+namespace Daltetec.ElRecept.Model.ListItemsLoaders
+{
+	public class PracovisteSubjektuListItemsLoader : IListItemsLoader
+	{
+		private readonly ILekarWsc lekarWsc;
+
+		public PracovisteSubjektuListItemsLoader() : this(WscFactory.LekarWsc)
+		{
+		}
+
+		[Assert]
+		protected PracovisteSubjektuListItemsLoader(ILekarWsc lekarWsc)
+		{
+			this.lekarWsc = lekarWsc;
+			this.NullValue = "";
+			this.NullText = "";
+		}
+
+		public bool CreateItemsOnBuild
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		public bool CreateItemsOnRefresh
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		public object NullValue { get; }
+
+		public string NullText { get; }
+
+		public bool ActionOnSelection { get; set; }
+		
+		public static ICache CreatePracovisteCache()
+		{
+			return new Cache(new WebCacheStorage(System.Web.Caching.Cache.NoAbsoluteExpiration, new TimeSpan(0, 30, 0)));
+		}
+
+		[Log]
+		public IList<ListItem> LoadItems(MemberUIMetadata memberUIMetadata)
+		{
+			var subjektPracovisteId = GetSubjektPracovisteId();
+			var subjektId = GetSubjektId();
+
+			var result = new ConcurrentBag<Subjekt>();
+
+			var ctx = HttpContext.Current;
+
+			if (!string.IsNullOrEmpty(subjektPracovisteId))
+			{
+				using (var cache = CreatePracovisteCache())
+				{
+					try
+					{
+						result.Add(lekarWsc.NacistDataPracoviste(subjektPracovisteId));
+					}
+					catch
+					{
+					}
+				}
+			}
+			else
+			{
+				try
+				{
+					Parallel.ForEach(lekarWsc.NacistSeznamPracovist(subjektId), (idPrac) =>
+					{
+						try
+						{
+							HttpContext.Current = ctx;
+
+							using(CreatePracovisteCache())
+								result.Add(lekarWsc.NacistDataPracoviste(idPrac));
+						}
+						catch
+						{
+						}
+					});
+				}
+				catch
+				{
+				}
+			}
+
+			return result.OrderBy(s => s.KodPracoviste).Select(s => new ListItem(s.IdPracoviste, s.KodPracoviste + " - " + s.Nazev)).ToList();
+		}
+
+		protected virtual string GetSubjektDn()
+		{
+			return HttpContext.Current.Request.Headers["X-Subject-DN"];
+		}
+
+		protected virtual string GetSubjektPracovisteId()
+		{
+			return HttpContext.Current.Request.Headers["X-Cert-Issuer-OU"];
+		}
+
+		protected virtual string GetSubjektId()
+		{
+			return HttpContext.Current.Request.Headers["X-Cert-Issuer-O"];
+		}
+	}
+}

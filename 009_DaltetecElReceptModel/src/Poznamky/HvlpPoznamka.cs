@@ -1,0 +1,43 @@
+using Selvadex.Core.UI.Metadata.Attributes;
+using Selvadex.Core.UI.Metadata.Formatting;
+using Selvadex.Core.Utils;
+
+using System;
+using System.Linq;
+
+namespace Daltetec.ElRecept.Model.Poznamky
+{
+    [ResourceEntityUIMetadata(Cultures = "en")]
+    public class HvlpPoznamka
+    {
+        [ResourceMemberUIMetadata]
+        public string HvlpKod { get; set; }
+
+        [ResourceMemberUIMetadata]
+        public string HvlpNazev { get; set; }
+
+        [ResourceMemberUIMetadata]
+        public DateTime PlatnostOd { get; set; }
+
+        [ResourceMemberUIMetadata]
+        public DateTime PlatnostDo { get; set; }
+
+        [ResourceMemberUIMetadata]
+        public PoznamkaTyp Typ { get; set; }
+
+        [ResourceMemberUIMetadata]
+        public PoznamkaPriorita Priorita { get; set; }
+
+        [ResourceMemberUIMetadata]
+        public string Url { get; set; }
+
+        [ResourceMemberUIMetadata]
+        public string Zneni { get; set; }
+
+        [ResourceMemberUIMetadata]
+        public PoznamkaRole[] Role { get; set; }
+
+        [ResourceMemberUIMetadata]
+        public string RoleText => string.Join(", ", ArrayUtils.NullToEmpty(Role).Select(r => EnumFormatter.FormatValue(null, r, null, null)));
+    }
+}

@@ -1,0 +1,42 @@
+using Selvadex.Core.Aspects;
+using Selvadex.Core.Security;
+using Daltetec.ElRecept.Resources.Account;
+using System.Security;
+using System.Security.Permissions;
+
+namespace Daltetec.ElRecept.Model.Security.Permissions
+{
+	public class PoliciePermission : Permission
+	{
+		private readonly Uzivatel uzivatel;
+
+		public PoliciePermission()
+			: this(Uzivatel.CurrentUser)
+		{
+		}
+
+		public PoliciePermission(PermissionState state) : base(state) { }
+
+		protected PoliciePermission(Uzivatel uzivatel)
+		{
+			this.uzivatel = uzivatel;
+		}
+
+		public override IPermission Copy()
+		{
+			return new PoliciePermission(uzivatel);
+		}
+
+		public override void Demand()
+		{
+			if (!IsGranted()) {
+				throw CreateSecurityException(Account.EXC_ACCESS_DENIED);
+			}
+		}
+
+		public override bool IsGranted()
+		{
+			return uzivatel != null && uzivatel.Role == UzivatelskaRole.Policie;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using Selvadex.Core.UI.Metadata.Attributes;
+using Daltetec.ElRecept.Resources.Roles;
+
+namespace Daltetec.ElRecept.Model.Security
+{
+    [Serializable]
+    [ResourceEntityUIMetadata(Cultures = "en")]
+    public class UzivatelPolicie  : Uzivatel
+    {
+        public string Heslo { get; set; }
+        public string KodPracoviste { get; set; }
+        public override UzivatelskaRole Role => UzivatelskaRole.Policie;
+
+   }
+}

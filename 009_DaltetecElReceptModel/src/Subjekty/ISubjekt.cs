@@ -1,0 +1,7 @@
+namespace Daltetec.ElRecept.Model.Subjekty
+{
+    public interface ISubjekt
+    {
+        string CeleJmeno { get; }
+    }
+}

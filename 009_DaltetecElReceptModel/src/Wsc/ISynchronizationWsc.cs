@@ -1,0 +1,7 @@
+namespace Daltetec.ElRecept.Model.Wsc
+{
+    public interface ISynchronizationWsc
+    {
+        void AppPing();
+    }
+}

@@ -1,0 +1,22 @@
+using Selvadex.Core.Assertion.Attributes;
+using Selvadex.Core.Data;
+using Daltetec.ElRecept.Model.Subjekty;
+
+namespace Daltetec.ElRecept.Model.Wsc.LekovyZaznam
+{
+    public interface ILekarWsc
+    {
+        /// <summary>
+        /// Načte lékový záznam pacienta.
+        /// </summary>
+        Daltetec.ElRecept.Model.LekovyZaznam.LekovyZaznamPolozka[] NacistLekovyZaznam(Pacient pacient, int? pocetMesicu,
+            int pocetZnakuATC);
+
+        /// <summary>
+        /// Vyhledá poznámky k zadanému kódu HVLP.
+        /// </summary>
+        /// <param name="hvlpKod">kód HVLP</param>
+        /// <returns>pole poznámek</returns>
+        Daltetec.ElRecept.Model.Poznamky.HvlpPoznamka[] ZjistitPoznamkyHvlp(string hvlpKod);
+    }
+}

@@ -1,0 +1,11 @@
+using Selvadex.Core.UI.Metadata.Attributes;
+using Daltetec.ElRecept.Resources.eHealth;
+
+namespace Daltetec.ElRecept.Model.Wsc.eHealth
+{
+    public class Fields
+    {
+        public InputField[] InputFields { get; set; }
+        public MediaField[] MediaFields { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Selvadex.Core.Logging.ObjectLogFormatters
+{
+    public interface IObjectLogFormatter
+    {
+        string Log(object o);
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Reflection;
+
+namespace Selvadex.Core.Utils
+{
+    public static class TypeUtils
+    {
+        public static Type GetTargetType(Type memberType)
+        {
+            return memberType.IsNullableType() ? memberType.GetGenericArguments()[0] : memberType;
+        }
+
+        public static bool IsNullableType(this Type memberType)
+        {
+            return memberType.IsGenericType && memberType.GetGenericTypeDefinition() == typeof(Nullable<>);
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Security.Cryptography.X509Certificates;
+
+using Selvadex.Core.UI.Metadata.Attributes;
+
+namespace Daltetec.ElRecept.Signer.Model
+{
+	[ResourceEntityUIMetadata(Cultures = "en")]
+	public class CertificateInfo
+	{
+		public CertificateInfo()
+		{
+		}
+
+		public CertificateInfo( X509Certificate2 certificate )
+		{
+			this.Issuer = certificate.GetNameInfo( X509NameType.SimpleName, true );
+			this.Subject = certificate.GetNameInfo( X509NameType.SimpleName, false );
+			this.NotAfter = certificate.NotAfter;
+			this.SerialNumber = certificate.SerialNumber;
+		}
+
+		[ResourceMemberUIMetadata]
+		public string Issuer { get; set; }
+
+		[ResourceMemberUIMetadata]
+		public string Subject { get; set; }
+
+		[ResourceMemberUIMetadata]
+		public DateTime NotAfter { get; set; }
+
+		[ResourceMemberUIMetadata]
+		public string SerialNumber { get; set; }
+	}
+
+	public struct KeyRawData
+	{
+		public byte []key;
+		public byte []salt;
+
+		public override string ToString()
+		{
+			return string.Format( "{0}, {1}", System.Convert.ToBase64String( key ), System.Convert.ToBase64String( salt ) );
+		}
+	}
+
+	public class KeyData
+	{
+		public string key;
+		public string salt;
+	}
+
+	public class ResponseData
+	{
+		public string signature;
+		public string certificate;
+	}
+
+	public class RequestData
+	{
+		public string Command;
+		public string DataGuid;
+		public string Digest;
+		public string FirstName;
+		public string Surname;
+		public string Prescription;
+		public string Version;
+	}
+}

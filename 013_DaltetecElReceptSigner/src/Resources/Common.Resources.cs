@@ -1,0 +1,6 @@
+namespace Daltetec.ElRecept.Signer.Resources
+{
+	public class CommonResources : Common
+	{
+	}
+}
