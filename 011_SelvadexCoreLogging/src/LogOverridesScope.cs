@@ -17,6 +17,20 @@ namespace Selvadex.Core.Logging
             InitializeScope();
         }
 
+        /// <summary>
+        /// Opens the scope of one web service call: the logger of its messages and the call's context id.
+        /// It overrides no level: IsLogEnabled answers null, as for any logger not named.
+        /// </summary>
+        public LogOverridesScope(object logger, Guid? contextId)
+        {
+            Logger = logger;
+            ContextId = contextId;
+            InitializeScope();
+        }
+
+        public object Logger { get; private set; }
+        public Guid? ContextId { get; private set; }
+
         public string LoggerName {get; set;}
         public LogLevel LogLevel {get; set;}
 

@@ -36,7 +36,7 @@ namespace Selvadex.Core.Logging.Log4Net.Appenders
 					{
 						if (ArchiveDaysLimit > 0 && !file.ToLower().EndsWith(".zip"))
 						{
-							if (File.GetLastWriteTime(file).AddDays(ArchiveDaysLimit) <= DateTime.Now)
+							if (System.IO.File.GetLastWriteTime(file).AddDays(ArchiveDaysLimit) <= DateTime.Now)
 							{
 								ArchiveFile(file);
 								continue;
@@ -44,9 +44,9 @@ namespace Selvadex.Core.Logging.Log4Net.Appenders
 						}
 						if (DeleteMonthsLimit > 0)
 						{
-							if (File.GetLastWriteTime(file).AddMonths(DeleteMonthsLimit) <= DateTime.Now)
+							if (System.IO.File.GetLastWriteTime(file).AddMonths(DeleteMonthsLimit) <= DateTime.Now)
 							{
-								File.Delete(file);
+								System.IO.File.Delete(file);
 							}
 						}
 					}
@@ -59,7 +59,7 @@ namespace Selvadex.Core.Logging.Log4Net.Appenders
 			var newName = filename + ".zip";
 			using (var r = new StreamReader(filename))
 			{
-				using (var outFile = File.OpenWrite(newName))
+				using (var outFile = System.IO.File.OpenWrite(newName))
 				{
 					using (var outZip = new GZipStream(outFile, CompressionMode.Compress))
 					{
@@ -71,7 +71,7 @@ namespace Selvadex.Core.Logging.Log4Net.Appenders
 					}
 				}
 			}
-			File.Delete(filename);
+			System.IO.File.Delete(filename);
 		}
 
 

@@ -11,7 +11,7 @@ namespace Selvadex.Core.Logging.Attributes
     public class LogAttribute : LoggingAspect
     {
         [NonSerialized]
-        private object log;
+        protected object log;
 
         public override void RuntimeInitialization(MethodBase method)
         {

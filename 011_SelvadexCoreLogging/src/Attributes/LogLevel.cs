@@ -5,6 +5,7 @@ namespace Selvadex.Core.Logging.Attributes
         Debug,
         Info,
         Warning,
+        Warn = Warning,
         Error,
         Fatal,
     }

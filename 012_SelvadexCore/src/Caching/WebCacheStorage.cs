@@ -39,7 +39,7 @@ namespace Selvadex.Core.Caching
 		/// the whole request lifetime.
 		/// </remarks>
 		public WebCacheStorage()
-			: this(Cache.NoAbsoluteExpiration, Cache.NoSlidingExpiration)
+			: this(System.Web.Caching.Cache.NoAbsoluteExpiration, System.Web.Caching.Cache.NoSlidingExpiration)
 		{ }
 
 		/// <summary>
