@@ -40,7 +40,7 @@ namespace Daltetec.ElRecept.SignerConsole {
                     // Drops every line naming the legacy host. The marker comment directly above
                     // it was the last line kept, so it is removed from result.
                     if (oldLine.Contains("erecept.legacy-host.example")) { // Také vyčistíme komentář
-                        if (i > 1) { // Jestli je před ním komentář, který jsme si my do hosts přidali v předchozí instalaci
+                        if (i > 0) { // Jestli je před ním komentář, který jsme si my do hosts přidali v předchozí instalaci
                             var prevoiusLine = lines[i - 1];
                             if (prevoiusLine == "# E-recept - localhost") {
                                 result.RemoveAt(result.Count - 1);

@@ -7,9 +7,9 @@ namespace Selvadex.Core.Logging.Log4Net
 {
   public class Log4NetLoggingService:ILoggingService
   {
-    public Log4NetLoggingService(bool log4NetInit =true)
+    public Log4NetLoggingService(bool configureLogging =true)
     {
-      if (log4NetInit)
+      if (configureLogging)
       {
         XmlConfigurator.Configure();
       }

@@ -18,7 +18,7 @@ namespace Daltetec.ElRecept.Signer
 				Predpis predpis = new Predpis();
 				predpis.DatumVystaveni = System.DateTime.Today;
 				predpis.PlatnostDo = System.DateTime.Today.AddDays(14.0);
-				predpis.StavReceptu = StavReceptuEnum.Vystaveni;
+				predpis.StavReceptu = StavReceptuEnum.PREDEPSANY;
 				predpis.PoznamkaProPacienta = "Velice ldouooooouhá poznámka pro pacienta která popisuje každý jeho krok od vstání z postele do konce jeho bídného života";
 				predpis.Lekar = new Lekar();
 				predpis.Lekar.Jmeno = "Zdeno";
@@ -191,14 +191,14 @@ namespace Daltetec.ElRecept.Signer
 					Navod = "otevřít ústa, ještě něco dalšího a hlavně mooooc dlouhýho, co tam máte dál. Tak ještě polknout, protřít krabičku a protřepat oči",
 					Poradi = 1,
 					Sila = "sila3",
-					Symboly = new SymbolPredpisu[1] { SymbolPredpisu.RegulacePoskytovatele },
-					TypUhrady = TypUhrady.Plna
+					Symboly = new SymbolPredpisu[1] { SymbolPredpisu.schvaleno_reviznim_lekarem },
+					TypUhrady = TypUhrady.ZAKLADNI
 				});
 				predpis.LecivePripravky.Add(new IndividualniLecivyPripravek
 				{
 					Nazev = "YAZ 0,02 MG/3 MG POTAHOVANÉ TABLETY (3X28)",
 					Mnozstvi = 1m,
-					TypUhrady = TypUhrady.Plna,
+					TypUhrady = TypUhrady.ZAKLADNI,
 					Navod = "Otevřít křabičku a sežrat tabletu",
 					Diagnoza = new Diagnoza("J040", "Akutní zánět hrtanu"),
 					PridruzenaDiagnoza = new Diagnoza("J040", "Akutní zánět hrtanu"),
@@ -212,7 +212,7 @@ namespace Daltetec.ElRecept.Signer
 							Mnozstvi = 1.2m,
 							Nazev = "naurium umbrum",
 							ATC = "kaka",
-							Jednotka = JednotkaPripravku.G
+							Jednotka = JednotkaPripravku.g
 						}
 					}
 				});
@@ -222,13 +222,13 @@ namespace Daltetec.ElRecept.Signer
 					Nazev = "YAZ 0,02 MG/3 MG POTAHOVANÉ TABLETY (3X28) YAZ 0,02 MG/3 MG POTAHOVANÉ TABLETY (3X28)",
 					Mnozstvi = 1m,
 					Poradi = 3,
-					TypUhrady = TypUhrady.Plna,
+					TypUhrady = TypUhrady.ZAKLADNI,
 					Navod = "Otevřít křabičku a sežrat tabletu",
 					Diagnoza = new Diagnoza("J040", "Akutní zánět hrtanu"),
 					Symboly = new SymbolPredpisu[2]
 					{
-						SymbolPredpisu.RegulacePoskytovatele,
-						SymbolPredpisu.Blue
+						SymbolPredpisu.schvaleno_reviznim_lekarem,
+						SymbolPredpisu.nezamenovat
 					},
 					Url = "http://www.olecich.cz/modules/medication/detail.php?kod=0127548"
 				});

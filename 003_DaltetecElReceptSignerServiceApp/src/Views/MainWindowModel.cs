@@ -7,12 +7,12 @@ using Selvadex.Core.UI.Metadata;
 using Selvadex.Core.UI.Metadata.Attributes;
 using Selvadex.Core.UI.Mvvm.Attributes;
 using Selvadex.Core.UI.Mvvm.Wpf;
-using Logger = Selvadex.Core.Logging.Logger;
 using Selvadex.Core.Logging.Helpers;
 using Daltetec.ElRecept.Business.Signer;
 using Daltetec.ElRecept.Business.Signer.Model;
 using System.Net;
 using Daltetec.ElRecept.Business.Signer.Properties;
+using Daltetec.ElRecept.Signer.ServiceApp.Controllers;
 
 namespace Daltetec.ElRecept.Signer.ServiceApp.Views
 {
@@ -70,7 +70,7 @@ namespace Daltetec.ElRecept.Signer.ServiceApp.Views
             // fresh options.
             if (string.IsNullOrEmpty(this.Options.Language))
             {
-                this.Options.Language = Language.cs_CZ.ToString();
+                this.Options.Language = Language.cs_CZ.ToString().Replace('_', '-');
             }
             
             // The list is a copy of the saved dictionary's values. Changes reach Options only when

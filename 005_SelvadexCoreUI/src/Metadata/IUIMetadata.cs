@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Selvadex.Core.Utilities;
 
 namespace Selvadex.Core.UI.Metadata
 {
@@ -59,6 +58,9 @@ namespace Selvadex.Core.UI.Metadata
         /// <summary>
         /// Static Text
         /// </summary>
-        StaticText
+        StaticText,
+        ReadWrite = Editable,
+        Readonly = ReadOnly,
+        NotEditable = Disabled
     }
 }

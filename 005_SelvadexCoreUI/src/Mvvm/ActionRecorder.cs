@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using Castle.DynamicProxy;
-using Castle.Core.Interceptor;
 using Selvadex.Core.Aspects;
 
 

@@ -92,6 +92,14 @@ namespace Selvadex.Core.UI.UIBuilding
 		}
 
 		[Log]
+		public object Build(object parent)
+		{
+			object result = Layout.Build(parent, EntityMetadata, this);
+			isBuilt = true;
+			return result;
+		}
+
+		[Log]
 		public void Refresh()
 		{
 			if (Layout.IsBuilt) {
@@ -145,7 +153,7 @@ namespace Selvadex.Core.UI.UIBuilding
 					foreach (MemberUIMetadata memberMetadata in EntityMetadata.Members.Values) {
 						MemberUIBuilder memberUIBuilder = memberValueBuilders[memberMetadata.MemberName];
 
-						if (memberUIBuilder.IsBuilt && memberUIBuilder.MemberMetadata.GetCurrentEditMode()== EditMode.Edit) {
+						if (memberUIBuilder.IsBuilt && memberUIBuilder.MemberMetadata.GetCurrentEditMode()== MemberEditMode.Editable) {
 							try {
 								SetPropertyValue(entity, memberMetadata, memberUIBuilder.Value);
 							} catch (FormatException e) {

@@ -24,21 +24,17 @@ public class SelectableListItem : INotifyPropertyChanged
 	    this.IsChecked = isChecked;
     }
 
-    /// <summary>
-    /// These accessors do not raise PropertyChanged; notification depends on the PropertyChanged
-    /// attribute.
-    /// </summary>
     [PropertyChanged]
     public object Item
     {
 	    get { return item; }
-	    set { item = value; }
+	    set { item = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Item))); }
     }
 
     [PropertyChanged]
     public bool IsChecked
     {
 	    get { return isChecked; }
-	    set { isChecked = value; }
+	    set { isChecked = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsChecked))); }
     }
 }

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using Selvadex.Core.Assertion.Attributes;
 using Selvadex.Core.Logging.Attributes;
 using Selvadex.Core.UI.Metadata;
+using Selvadex.Core.UI.UIBuilding;
 using Selvadex.Core.UI.UIBuilding.Exceptions;
 using Selvadex.Core.UI.UIBuilding.Wpf;
 using Selvadex.Core.UI.UIBuilding.Wpf.BindingStrategies;
@@ -132,6 +133,51 @@ namespace Selvadex.Core.UI.Wpf.UIBuilding
 			{
 				this.Decorator.ApplyRequiredLookForValueControl ( this.textBox, this.textBox.IsEnabled && this.SpecifyRequiredStyle );
 			}
+		}
+
+		/// <summary>
+		/// Строит и присоединяет графический интерфейс.
+		/// </summary>
+		/// <param name="parent">Родительский графический компонент.</param>
+		/// <returns>Добавленный графический компонент.</returns>
+		[Assert]
+		public override object Build ( [AssertInstanceOf ( typeof ( Panel ) )][AssertNotNull] object parent )
+		{
+			Panel panel = ( Panel ) parent;
+			this.textBox = new DecimalTextBox ( );
+			MemberEditMode editMode = this.MemberMetadata.GetCurrentEditMode ( );
+			Binding binding = new Binding ( this.MemberMetadata.MemberName );
+			if ( this.BindingSource != null )
+			{
+				binding.Source = this.BindingSource;
+			}
+			binding.Converter = new MemberConverter ( this.MemberMetadata );
+			if ( this.MemberMetadata.IsMemberReadOnly )
+			{
+				binding.Mode = BindingMode.OneWay;
+			}
+			if ( this.BindingControlStrategy != null )
+			{
+				this.BindingControlStrategy.SetupBinding ( this.textBox, binding, this.MemberMetadata );
+			}
+			BindingOperations.SetBinding ( this.textBox, this.memberType == typeof ( Double ) ? DecimalTextBox.DoubleValueProperty : DecimalTextBox.DecimalValueProperty, binding );
+			this.textBox.IsEnabled = ( editMode == MemberEditMode.Editable ) || ( editMode == MemberEditMode.ReadOnly );
+			this.textBox.Visibility = this.MemberMetadata.Visible ? Visibility.Visible : Visibility.Collapsed;
+			if ( this.ReadOnlyControlStrategy != null )
+			{
+				this.ReadOnlyControlStrategy.ApplyReadOnly ( this.textBox, editMode == MemberEditMode.ReadOnly );
+			}
+			if ( this.MemberMetadata.MaxLength > 0 )
+			{
+				this.textBox.MaxLength = this.MemberMetadata.MaxLength;
+			}
+			panel.Children.Add ( this.textBox );
+			if ( this.Decorator != null )
+			{
+				this.Decorator.ApplyRequiredLookForValueControl ( this.textBox, this.textBox.IsEnabled && this.SpecifyRequiredStyle );
+				this.textBox.IsEnabledChanged += this.textBox_IsEnabledChanged;
+			}
+			return this.textBox;
 		}
 
 		/// <summary>

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Selvadex.Core.Assertion.Attributes;
 using Selvadex.Core.UI.Metadata;
+using Selvadex.Core.UI.UIBuilding;
 using Selvadex.Core.UI.UIBuilding.Exceptions;
 using Selvadex.Core.UI.UIBuilding.Wpf;
 using Selvadex.Core.UI.UIBuilding.Wpf.BindingStrategies;

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using Selvadex.Core.Aspects;
 using Selvadex.Core.UI.Controls;
-using Selvadex.Core.UI.Controls.Html;
 using Selvadex.Core.UI.Metadata;
 using Selvadex.Core.UI.Metadata.Formatting;
 using Selvadex.Core.UI.Metadata.Formatting.Mvc;

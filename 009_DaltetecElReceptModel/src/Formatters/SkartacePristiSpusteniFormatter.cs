@@ -14,7 +14,7 @@ namespace Daltetec.ElRecept.Model.Formatters
 		/// </summary>
 		public string Format(string format, object arg, IFormatProvider formatProvider)
 		{
-			return arg == null ? Skartace.UI_NENI_SPUSTENO : ((DateTime)arg).ToString("g");
+			return arg == null ? Resources.Ministerstvo.Skartace.UI_NENI_SPUSTENO : ((DateTime)arg).ToString("g");
 		}
 
 		/// <summary>

@@ -211,4 +211,11 @@ namespace Daltetec.ElRecept.Model.LekovyZaznam
         [ResourceEnumUIMetadata(typeof(Historie), Cultures = "en")]
         JINY
     }
+
+    /// <summary>
+    /// Záznam historie lékového záznamu.
+    /// </summary>
+    public class Historie
+    {
+    }
 }

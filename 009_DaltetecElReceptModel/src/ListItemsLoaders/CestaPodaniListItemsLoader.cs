@@ -1,4 +1,4 @@
-using Daltetec.ElRecept.Model.Caching.CacheProviders;
+using static Daltetec.ElRecept.Model.Caching.CacheProviders;
 
 using System.Collections;
 using System.Linq;

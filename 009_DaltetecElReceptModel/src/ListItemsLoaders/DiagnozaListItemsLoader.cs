@@ -5,7 +5,7 @@ using Selvadex.Core.Logging.Attributes;
 using Selvadex.Core.UI.Metadata;
 using Selvadex.Core.UI.Metadata.ListItemsLoading;
 
-using Daltetec.ElRecept.Model.Caching.CacheProviders;
+using static Daltetec.ElRecept.Model.Caching.CacheProviders;
 using Daltetec.ElRecept.Model.Ciselniky;
 using Selvadex.Core.Aspects;
 

@@ -11,7 +11,7 @@ using Selvadex.Core.UI.Metadata;
 using Selvadex.Core.UI.Metadata.ListItemsLoading;
 using Daltetec.ElRecept.Model.Subjekty;
 using Daltetec.ElRecept.Model.Wsc;
-using Daltetec.ElRecept.Model.Wsc.Wsc;
+using static Daltetec.ElRecept.Model.Wsc.Wsc;
 
 namespace Daltetec.ElRecept.Model.ListItemsLoaders
 {
@@ -105,6 +105,21 @@ namespace Daltetec.ElRecept.Model.ListItemsLoaders
 			}
 
 			return result.OrderBy(s => s.KodPracoviste).Select(s => new ListItem(s.IdPracoviste, s.KodPracoviste + " - " + s.Nazev)).ToList();
+		}
+
+		public System.Collections.IEnumerable LoadObjects(MemberUIMetadata memberUIMetadata)
+		{
+			return LoadItems(memberUIMetadata);
+		}
+
+		public object FormatValue(MemberUIMetadata memberUIMetadata, object value)
+		{
+			return value ?? NullValue;
+		}
+
+		public object ParseValue(MemberUIMetadata memberUIMetadata, object value)
+		{
+			return Equals(value, NullValue) ? null : value;
 		}
 
 		protected virtual string GetSubjektDn()

@@ -6,7 +6,7 @@ using Selvadex.Core.UI.Metadata.Formatting;
 using Selvadex.Core.UI.Metadata.ListItemsLoading;
 using Daltetec.ElRecept.Model.EI;
 using Daltetec.ElRecept.Model.Security;
-using Daltetec.ElRecept.Model.Wsc.Wsc;
+using static Daltetec.ElRecept.Model.Wsc.Wsc;
 
 namespace Daltetec.ElRecept.Model.ListItemsLoaders
 {

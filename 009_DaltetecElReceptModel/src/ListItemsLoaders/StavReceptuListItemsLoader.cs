@@ -7,7 +7,7 @@ using Daltetec.ElRecept.Model.Recepty;
 using Selvadex.Core.UI.Metadata;
 using Selvadex.Core.UI.Metadata.ListItemsLoading;
 using System.Collections;
-using Daltetec.ElRecept.Model.Caching.CacheProviders;
+using static Daltetec.ElRecept.Model.Caching.CacheProviders;
 using Selvadex.Core.Logging.Attributes;
 
 namespace Daltetec.ElRecept.Model.ListItemsLoaders

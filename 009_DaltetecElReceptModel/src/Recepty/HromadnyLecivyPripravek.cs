@@ -3,7 +3,6 @@ using Daltetec.ElRecept.Model.Ciselniky;
 using Daltetec.ElRecept.Model.ListItemsLoaders;
 using System;
 using System.Collections.Generic;
-using Selvadex.Core.UI.Metadata.Rendering;
 using Daltetec.ElRecept.Model.Formatters;
 using System.Linq;
 

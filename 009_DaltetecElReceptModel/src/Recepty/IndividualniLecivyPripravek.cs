@@ -13,7 +13,7 @@ using System.Globalization;
 using Selvadex.Core.UI.Metadata.Formatting;
 using System.Linq;
 using System.Text;
-using Daltetec.ElRecept.Model.Caching.CacheProviders;
+using static Daltetec.ElRecept.Model.Caching.CacheProviders;
 
 namespace Daltetec.ElRecept.Model.Recepty
 {

@@ -1,7 +1,6 @@
 using Selvadex.Core.Model;
 using Selvadex.Core.UI.Metadata.Attributes;
 using Selvadex.Core.UI.Mvvm.Attributes;
-using Daltetec.ElRecept.Resources.UI;
 using System;
 using System.Text;
 

@@ -3,7 +3,6 @@ using Selvadex.Core.Model;
 using Selvadex.Core.UI.Metadata.Attributes;
 using Selvadex.Core.UI.Mvvm.Attributes;
 using Daltetec.ElRecept.Resources.Account;
-using Daltetec.ElRecept.Resources.UI;
 
 namespace Daltetec.ElRecept.Model.Security
 {

@@ -1,7 +1,5 @@
 using Selvadex.Core.UI.Metadata.Attributes;
 using Selvadex.Core.UI.Mvvm.Attributes;
-using Daltetec.ElRecept.Resources.Roles;
-using Daltetec.ElRecept.Resources.Subjekty;
 using System;
 using System.Collections.Specialized;
 

@@ -1,5 +1,4 @@
 using Selvadex.Core.UI.Metadata.Attributes;
-using Daltetec.ElRecept.Resources.Roles;
 using System;
 
 namespace Daltetec.ElRecept.Model.Security

@@ -1,8 +1,6 @@
 using System;
 using System.Security.Principal;
 using Selvadex.Core.UI.Metadata.Attributes;
-using Daltetec.ElRecept.Resources.Roles;
-using Daltetec.ElRecept.Resources.Subjekty;
 
 namespace Daltetec.ElRecept.Model.Security
 {

@@ -1,7 +1,5 @@
 using System;
 using Selvadex.Core.UI.Metadata.Attributes;
-using Daltetec.ElRecept.Resources.Roles;
-using Daltetec.ElRecept.Resources.Subjekty;
 
 namespace Daltetec.ElRecept.Model.Security
 {

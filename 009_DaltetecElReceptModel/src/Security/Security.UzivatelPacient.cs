@@ -1,7 +1,6 @@
 using System;
 using Selvadex.Core.UI.Metadata.Attributes;
 using Daltetec.ElRecept.Model.Subjekty;
-using Daltetec.ElRecept.Resources.Roles;
 
 namespace Daltetec.ElRecept.Model.Security
 {

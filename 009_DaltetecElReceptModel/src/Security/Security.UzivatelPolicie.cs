@@ -1,6 +1,5 @@
 using System;
 using Selvadex.Core.UI.Metadata.Attributes;
-using Daltetec.ElRecept.Resources.Roles;
 
 namespace Daltetec.ElRecept.Model.Security
 {

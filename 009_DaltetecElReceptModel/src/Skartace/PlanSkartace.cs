@@ -136,7 +136,7 @@ namespace Daltetec.ElRecept.Model.Skartace
 		[ResourceMemberUIMetadata]
 		public string ParametrSpusteniText
 		{
-			get { return String.Format(Skartace.UI_PARAMETRY_SPOUSTENI_TEXT, ParameterSpusteni, CasSpusteni.ToShortTimeString()); }
+			get { return String.Format(Resources.Ministerstvo.Skartace.UI_PARAMETRY_SPOUSTENI_TEXT, ParameterSpusteni, CasSpusteni.ToShortTimeString()); }
 		}
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using Selvadex.Core.UI.Metadata.Attributes;
 using Daltetec.ElRecept.Resources;
-using RE = Daltetec.ElRecept.Resources.Enumeratory;
 
 namespace Daltetec.ElRecept.Model.Subjekty
 {

@@ -1,6 +1,4 @@
 using Selvadex.Core.UI.Metadata.Attributes;
-using Daltetec.ElRecept.Resources.Validation;
-using Daltetec.ElRecept.Resources.Subjekty;
 using System;
 using System.Linq;
 using Daltetec.ElRecept.Model.ListItemsLoaders;

@@ -1,8 +1,6 @@
 using Selvadex.Core.UI.Metadata.ListItemsLoading;
 using Selvadex.Core.UI.Mvvm.Attributes;
-using Daltetec.ElRecept.Resources.Subjekty;
 using Daltetec.ElRecept.Resources.Account;
-using Daltetec.ElRecept.Resources.Enums;
 using System;
 using System.Linq;
 using Selvadex.Core.UI.Metadata.Attributes;

@@ -1,7 +1,6 @@
 using Selvadex.Core.Model;
 using Selvadex.Core.UI.Metadata.Attributes;
 using Daltetec.ElRecept.Model.Ciselniky;
-using Daltetec.ElRecept.Resources.Subjekty;
 using System;
 using Selvadex.Core.UI.Mvvm.Attributes;
 using Daltetec.ElRecept.Model.ListItemsLoaders;

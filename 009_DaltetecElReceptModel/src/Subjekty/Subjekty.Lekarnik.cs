@@ -1,5 +1,4 @@
 using Selvadex.Core.UI.Metadata.Attributes;
-using Daltetec.ElRecept.Resources.Subjekty;
 using System;
 
 namespace Daltetec.ElRecept.Model.Subjekty

@@ -4,7 +4,6 @@ using Selvadex.Core.UI.Metadata.ListItemsLoading;
 using Daltetec.ElRecept.Model.Formatters;
 using Daltetec.ElRecept.Model.ListItemsLoaders;
 using Daltetec.ElRecept.Model.Security;
-using Daltetec.ElRecept.Resources.Subjekty;
 using System;
 
 namespace Daltetec.ElRecept.Model.Subjekty

@@ -1,6 +1,5 @@
 using Selvadex.Core.Model;
 using Selvadex.Core.UI.Metadata.Attributes;
-using Daltetec.ElRecept.Resources.Subjekty;
 using System;
 using Selvadex.Core.UI.Metadata.ListItemsLoading;
 

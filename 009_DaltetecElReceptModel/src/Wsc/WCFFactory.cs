@@ -1,17 +1,9 @@
 using System.Web;
 using System.Web.Configuration;
 using System.Web.SessionState;
-using Selvadex.Core.Configuration;
-using Selvadex.Core.Data;
 using Selvadex.Core.Logging;
-using Selvadex.Core.Logging.LogObjects;
-using Selvadex.Core.Mapping;
 using Selvadex.Core.Security;
-using Selvadex.Core.Security.ApplicationSpecific;
-using Daltetec.ElRecept.Model.Config;
 using Daltetec.ElRecept.Model.EI;
-using Daltetec.ElRecept.Model.Universal;
-using Daltetec.ElRecept.Model.Wsc.PendingSigRequests;
 
 namespace Daltetec.ElRecept.Model.Wsc
 {

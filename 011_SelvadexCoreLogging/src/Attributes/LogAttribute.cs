@@ -13,6 +13,17 @@ namespace Selvadex.Core.Logging.Attributes
         [NonSerialized]
         protected object log;
 
+        public LogAttribute()
+        {
+        }
+
+        /// <summary>Logs the data <paramref name="dataBehavior"/> names; <paramref name="ignoreException"/> sets <see cref="LoggingAspect.IgnoreException"/> (an exception is logged, then swallowed).</summary>
+        public LogAttribute(LogDataBehavior dataBehavior, bool ignoreException = false)
+        {
+            DataBehavior = dataBehavior;
+            IgnoreException = ignoreException;
+        }
+
         public override void RuntimeInitialization(MethodBase method)
         {
             base.RuntimeInitialization(method);

@@ -24,6 +24,8 @@ namespace Selvadex.Core.Logging.Attributes
 
         public bool IgnoreException { get; set; }
 
+        public LogDataBehavior DataBehavior { get; set; }
+
         [NonSerialized]
         private List<ParameterData> parametersData;
 
@@ -33,6 +35,7 @@ namespace Selvadex.Core.Logging.Attributes
         protected LoggingAspect() : base(MethodBoundaryStage.Enter|MethodBoundaryStage.Exit)
         {
            LevelForException = LogLevel.Error;
+           DataBehavior = LogDataBehavior.RequestResponse;
         }
 
 
@@ -103,7 +106,7 @@ namespace Selvadex.Core.Logging.Attributes
                 {
                     List<ParameterData> paramsValue = GetParametersValues(eventArgs);
                     string result;
-                    if ((resultData.Attributes!=null) && (resultData.Attributes.Length>0) && (resultData.Attributes[0] is NoLogAttribute))
+                    if ((resultData.Attributes!=null) && (resultData.Attributes.Length>0) && (resultData.Attributes[0] is NoLogAttribute) || (DataBehavior & LogDataBehavior.Response) == 0)
                     {
                         result = "";
                     }
@@ -148,7 +151,7 @@ namespace Selvadex.Core.Logging.Attributes
         {
             object[] args = eventArgs.Arguments;
             List<ParameterData> paramsValue = new List<ParameterData>();
-            if (args!=null)
+            if (args!=null && (DataBehavior & LogDataBehavior.Request) != 0)
             {
                 foreach (ParameterData paramData in parametersData)
                 {

@@ -62,6 +62,14 @@ namespace Selvadex.Core.Logging.ObjectLogFormatters {
 		}
 
 		/// <summary>
+		/// Registers a custom <see cref="IObjectLogFormatter"/> instance as handler for a specific .NET type,
+		/// ahead of the built-in types.
+		/// </summary>
+		public static void RegisterLogFormatter(Type type, IObjectLogFormatter logFormatter) {
+			RegisterLogFormatter(0, type, logFormatter);
+		}
+
+		/// <summary>
 		/// Determines a custom <see cref="IObjectLogFormatter"/> for a given
 		/// method parameter information package (argument value and attributes).
 		/// </summary>

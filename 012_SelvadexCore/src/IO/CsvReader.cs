@@ -94,7 +94,7 @@ namespace Selvadex.Core.IO
                 if (currentChar == '"')
                 {
                     // two jede uvozovky za sebou - jenom jedna se cte
-                    if (prevChar == '"' && lastChar != '"')
+                    if (prevChar == '"' && !insideQuotes)
                     {
                         insideQuotes = !insideQuotes;
                         value.Append(lastChar = currentChar);

@@ -19,7 +19,7 @@ namespace Selvadex.Core.Utils
             {
                 maxLength -= 3;
                 if (maxLength <= 0)
-                    return TrimEndToMaxLength("...", maxLength);
+                    return TrimEndToMaxLength("...", maxLength + 3);
             }
 
             using (StringReader r = new StringReader(s))
@@ -167,7 +167,7 @@ namespace Selvadex.Core.Utils
             return SimpleParsers.Parsers[targetType].Parse(s, formatProvider);
         }
 
-        public static string AddAttr(string values, string attr, string separator)
+        public static string AddAttr(this string values, string attr, string separator = " ")
         {
             List<string> valueList = new List<string>(values.Split(separator.ToCharArray()));
 
@@ -177,7 +177,7 @@ namespace Selvadex.Core.Utils
             return string.Join(separator, valueList);
         }
 
-        public static string RemoveAttr(string values, string attr, string separator)
+        public static string RemoveAttr(this string values, string attr, string separator = " ")
         {
             List<string> valueList = new List<string>(values.Split(separator.ToCharArray()));
 

@@ -5,7 +5,7 @@ namespace Selvadex.Core.Utils
 {
     public static class TypeUtils
     {
-        public static Type GetTargetType(Type memberType)
+        public static Type GetTargetType(this Type memberType)
         {
             return memberType.IsNullableType() ? memberType.GetGenericArguments()[0] : memberType;
         }

@@ -176,7 +176,7 @@ namespace Selvadex.Core.Validation
 
         public IEnumerator<ValidationError> GetEnumerator()
         {
-            return this;
+            return errors.GetEnumerator();
         }
         #region IEnumerator implementation
 

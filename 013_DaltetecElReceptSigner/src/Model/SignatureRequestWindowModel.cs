@@ -115,6 +115,11 @@ namespace Daltetec.ElRecept.Signer.Model
         public Byte[] Signature { get; set; }
 
         /// <summary>
+        /// True, když uživatel podepisuje přednastaveným certifikátem.
+        /// </summary>
+        public Boolean PouzitPrednastavenyCertifikat { get; set; }
+
+        /// <summary>
         /// Tabs of main tab control of window.
         /// </summary>
         public ViewDataTabViewModel[] Tabs
@@ -137,7 +142,7 @@ namespace Daltetec.ElRecept.Signer.Model
             {
                 metadata.AddMember(new SignerMemberUIMetadata(metadata, String.Format("TabData.Items[{0}].Value", i++), item.Caption?.LocalizedText ?? " ", item.Colspan ?? 1, new ViewDataMemberFormatter(item)));
             }
-            metadata.EditMode = MemberEditMode.Readonly;
+            metadata.EditMode = MemberEditMode.ReadOnly;
 
             return metadata;
         }
@@ -205,7 +210,7 @@ namespace Daltetec.ElRecept.Signer.Model
             result.AddReferencedEntityMembers("Lekar.Poskytovatel", EntityUIMetadataProvider.GetDefault<Subjekt>());
             result.AddReferencedEntityMembers("DoporucujiciLekar", EntityUIMetadataProvider.GetDefault<Lekar>());
             result.AddReferencedEntityMembers("DoporucujiciLekar.Poskytovatel", EntityUIMetadataProvider.GetDefault<Subjekt>());
-            result.EditMode = MemberEditMode.Readonly;
+            result.EditMode = MemberEditMode.ReadOnly;
             result.ResourceMode = "Recept";
 
             return result;
@@ -218,7 +223,7 @@ namespace Daltetec.ElRecept.Signer.Model
         {
             EntityUIMetadata metadata = EntityUIMetadata.CreateDefault(typeof(LecivyPripravek), false);
             metadata.ResourceMode = "Polozka";
-            metadata.EditMode = MemberEditMode.Readonly;
+            metadata.EditMode = MemberEditMode.ReadOnly;
             return metadata;
         }
 
@@ -228,7 +233,7 @@ namespace Daltetec.ElRecept.Signer.Model
         private EntityUIMetadata CreateCertificateMetadata()
         {
             EntityUIMetadata metadata = EntityUIMetadata.CreateDefault(typeof(CertificateInfo), false);
-            metadata.EditMode = MemberEditMode.Readonly;
+            metadata.EditMode = MemberEditMode.ReadOnly;
             return metadata;
         }
 
@@ -281,8 +286,8 @@ namespace Daltetec.ElRecept.Signer.Model
             {
                 switch (Settings.Default.Environment)
                 {
-                    case EnvironmentEnum.Test: return "T";
-                    case EnvironmentEnum.Demo: return "D";
+                    case "Test": return "T";
+                    case "Demo": return "D";
                     default: return "";
                 }
             }

@@ -1,3 +1,5 @@
+using Daltetec.ElRecept.Business.Signer.Resources;
+
 namespace Daltetec.ElRecept.Signer.Resources
 {
 	public class CommonResources : Common

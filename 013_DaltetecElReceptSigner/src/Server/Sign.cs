@@ -72,7 +72,7 @@ namespace Daltetec.ElRecept.Signer.Server
                         }
                         catch (System.Exception exce)
                        {
-                            this.OnError(new ErrorEventArgs(exce.Message, exce));
+                            this.Error(exce.Message, exce);
                         }
                     }));
                 }
@@ -91,7 +91,7 @@ namespace Daltetec.ElRecept.Signer.Server
                         }
                         catch (System.Exception exce)
                         {
-                            this.OnError(new ErrorEventArgs(exce.Message, exce));
+                            this.Error(exce.Message, exce);
                         }
                     }));
                 }
@@ -110,7 +110,7 @@ namespace Daltetec.ElRecept.Signer.Server
                         }
                         catch (System.Exception exce)
                        {
-                            this.OnError(new ErrorEventArgs(exce.Message, exce));
+                            this.Error(exce.Message, exce);
                         }
                     }));
                 }

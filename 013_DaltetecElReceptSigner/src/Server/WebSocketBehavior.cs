@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using System.Windows;
 using Selvadex.Core.Aspects;
 using Selvadex.Core.Logging;
+using Selvadex.Core.Logging.Attributes;
 using Daltetec.ElRecept.Business.Signer.Resources;
 using Daltetec.ElRecept.Signer.Initialization;
 using Daltetec.ElRecept.Signer.Properties;
@@ -27,6 +28,14 @@ namespace Daltetec.ElRecept.Signer.Server
         static WebSocketBehavior()
         {
             log = LoggingService.Service.CreateLogger(typeof(WebSocketBehavior));
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WebSocketBehavior"/> class.
+        /// </summary>
+        protected WebSocketBehavior()
+        {
+            OriginValidator = ValidateRequestOrigin;
         }
 
         /// <summary>
@@ -74,7 +83,7 @@ namespace Daltetec.ElRecept.Signer.Server
                 }
                 else
                 {
-                    MessageBox.Show(e.Exception.Message, Common.ERROR, MessageBoxButton.OK, MessageBoxImage.Error);
+                    ShowError(e.Exception.Message);
                 }
             }
             catch (Exception ex)
@@ -84,6 +93,11 @@ namespace Daltetec.ElRecept.Signer.Server
                     LoggingService.Service.Error(log, "Error occured during handling server error:", ex);
                 }
             }
+        }
+
+        private static void ShowError(string message)
+        {
+            MessageBox.Show(message, Common.ERROR, MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
         /// <summary>
@@ -102,7 +116,7 @@ namespace Daltetec.ElRecept.Signer.Server
         /// </summary>
         /// <param name="command">The command.</param>
         /// <date>2022-06-24</date>
-        private void SendCommand(ICommand command)
+        protected internal void SendCommand(ICommand command)
         {
             Send(JsonConvert.SerializeObject(command));
         }
@@ -112,7 +126,7 @@ namespace Daltetec.ElRecept.Signer.Server
         /// </summary>
         /// <param name="response">The response.</param>
         /// <date>2022-06-24</date>
-        private void SendObject<T>(T response)
+        protected internal void SendObject<T>(T response)
         {
             Send(JsonConvert.SerializeObject(response));
         }

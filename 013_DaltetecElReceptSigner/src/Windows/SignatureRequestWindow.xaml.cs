@@ -4,7 +4,6 @@ using System.Windows.Media.Imaging;
 using Daltetec.ElRecept.Business.Signer.Model;
 using Daltetec.ElRecept.Model.Recepty;
 using Daltetec.ElRecept.Signer.Model;
-using Daltetec.ElRecept.Signer.ViewModel;
 
 namespace Daltetec.ElRecept.Signer.Windows
 {

@@ -5,7 +5,6 @@ using Daltetec.ElRecept.Business.Signer.Model;
 using Daltetec.ElRecept.Model.Recepty;
 using Daltetec.ElRecept.Signer.Model;
 using Daltetec.ElRecept.Signer.UI.UIBuilding;
-using Daltetec.ElRecept.Signer.ViewModel;
 
 namespace Daltetec.ElRecept.Signer.Windows
 {

@@ -14,11 +14,11 @@ namespace Selvadex.Core.UI.Controls.Wpf
 		private readonly Dispatcher dispatcher;
 
 		public CursorScope()
-			: this(null, System.Windows.Input.Cursors.Wait)
+			: this((FrameworkElement)null, System.Windows.Input.Cursors.Wait)
 		{ }
 
 		public CursorScope(Cursor cursor)
-			: this(null, cursor)
+			: this((FrameworkElement)null, cursor)
 		{ }
 
 		public CursorScope(IWindowView view)

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using Selvadex.Core.Assertion.Attributes;
 using Selvadex.Core.Validation;
 using ValidationError = Selvadex.Core.Validation.ValidationError;
+using ValidationResult = System.Windows.Controls.ValidationResult;
 
 namespace Selvadex.Core.UI.Controls.Wpf
 {

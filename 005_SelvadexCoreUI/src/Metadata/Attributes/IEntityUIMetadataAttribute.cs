@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Selvadex.Core.Logging;
-using Selvadex.Core.Reflection;
 
 namespace Selvadex.Core.UI.Metadata.Attributes
 {

@@ -1,6 +1,5 @@
 using System;
 using Selvadex.Core.Logging;
-using Selvadex.Core.Reflection;
 
 namespace Selvadex.Core.UI.Metadata.Attributes
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Reflection;
 using Selvadex.Core.Resources;
-using Selvadex.Core.Utilities;
 using Selvadex.Core.UI.Metadata.Formatting;
 using Selvadex.Core.UI.Metadata.MaskProviders;
 using Selvadex.Core.UI.Metadata.ListItemsLoading;

@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using Selvadex.Core.Utilities;
 using Selvadex.Core.UI.Metadata.Formatting;
 using Selvadex.Core.UI.Metadata.MaskProviders;
 using Selvadex.Core.UI.Metadata.ListItemsLoading;

@@ -54,7 +54,7 @@ namespace Selvadex.Core.UI.Metadata.Attributes
             }
         }
 
-        public string Modes { get; set; }
+        public ResourceEnumModes Modes { get; set; }
         public string Cultures { get; set; }
 
         public static ResourceEnumUIMetadataAttribute GetAttribute(Type enumType, String fieldName)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq.Expressions;
+using System.Web.Mvc;
 
 namespace Selvadex.Core.UI.Metadata.Helpers
 {

@@ -1,5 +1,7 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Selvadex.Core.Logging.Attributes;
 
 namespace Selvadex.Core.UI.Metadata.ListItemsLoading
@@ -84,6 +86,30 @@ namespace Selvadex.Core.UI.Metadata.ListItemsLoading
                 objects.Add(true);
             }
             return objects;
+        }
+
+        /// <summary>
+        /// Null gives NullValue; true and false give the item values 1 and 0.
+        /// </summary>
+        public virtual object FormatValue(MemberUIMetadata memberUIMetadata, object value)
+        {
+            if (value == null)
+            {
+                return NullValue;
+            }
+            return Convert.ToBoolean(value) ? 1 : 0;
+        }
+
+        /// <summary>
+        /// Null, "" or the text of NullValue give null; any other item value gives its bool (1 true, 0 false).
+        /// </summary>
+        public virtual object ParseValue(MemberUIMetadata memberUIMetadata, object value)
+        {
+            if (value == null || value.Equals(string.Empty) || Equals(value, NullValue) || value.Equals(NullValue?.ToString()))
+            {
+                return null;
+            }
+            return Convert.ToInt32(value, CultureInfo.InvariantCulture) != 0;
         }
 
         #endregion

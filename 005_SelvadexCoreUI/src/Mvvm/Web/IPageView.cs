@@ -36,4 +36,8 @@ namespace Selvadex.Core.UI.Mvvm.Web
         /// </summary>
         bool IsValid { get; }
     }
+
+    public interface IPageView<TViewModel> : IPageView, IView<TViewModel> where TViewModel : IViewModel
+    {
+    }
 }

@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.UI;
 using Selvadex.Core.Assertion;
-using Selvadex.Core.Utilities;
 using Castle.DynamicProxy;
 
 namespace Selvadex.Core.UI.Mvvm.Web

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using Selvadex.Core.UI.Mvvm.Web.Attributes;
 using Selvadex.Core.UI.Mvvm.Web.Binding;
-using Selvadex.Core.UI.Mvvm.Web.Navigation;
 using Selvadex.Core.UI.Mvvm.Web.State;
 using System.Collections.Generic;
 

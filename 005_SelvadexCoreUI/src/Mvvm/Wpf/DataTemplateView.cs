@@ -2,9 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Selvadex.Core.Aspects.Attributes;
 using Selvadex.Core.Assertion.Attributes;
-using Selvadex.Core.Localization;
 using Selvadex.Core.Logging.Attributes;
 using Selvadex.Core.UI.Mvvm.Wpf.Factories;
 

@@ -23,4 +23,8 @@ namespace Selvadex.Core.UI.Mvvm.Wpf
         MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage image, MessageBoxResult defaultResult);
         MessageBoxResult ShowMessageBox(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage image, MessageBoxResult defaultResult, MessageBoxOptions options);
     }
+
+    public interface IWindowView<TViewModel> : IWindowView, IView<TViewModel> where TViewModel : IViewModel
+    {
+    }
 }

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Selvadex.Core.Localization;
 using Selvadex.Core.Logging.Attributes;
 using Selvadex.Core.UI.Mvvm.Wpf.Factories;
 

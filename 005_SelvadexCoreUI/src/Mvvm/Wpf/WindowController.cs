@@ -126,7 +126,7 @@ namespace Selvadex.Core.UI.Mvvm.Wpf
 		
 		protected ViewResult Rebind()
 		{
-			return new ViewResult((IWindowView)this.Context.CurrentView, rebind: true);
+			return new ViewResult((IWindowView)this.Context.CurrentView, rebindData: true);
 		}
 
 		/// <summary>
@@ -169,7 +169,7 @@ namespace Selvadex.Core.UI.Mvvm.Wpf
 		/// <returns>ViewResult для указанного представления</returns>
 		protected virtual ViewResult Dialog(IWindowView view)
 		{
-			return new ViewResult(view, dialog: true);
+			return new ViewResult(view, asDialog: true);
 		}
 
 		/// <summary>
@@ -192,7 +192,7 @@ namespace Selvadex.Core.UI.Mvvm.Wpf
 		protected virtual ViewResult Dialog<TWindowType>(params object[] args)
 			where TWindowType : IWindowView
 		{
-			return new ViewResult(this.CreateView<TWindowType>(args), dialog: true);
+			return new ViewResult(this.CreateView<TWindowType>(args), asDialog: true);
 		}
 		
 		/// <summary>
@@ -356,7 +356,7 @@ namespace Selvadex.Core.UI.Mvvm.Wpf
 
 		protected new ViewResult<TPageView> Rebind()
 		{
-			return new ViewResult<TPageView>((TPageView)this.Context.CurrentView, rebind: true);		
+			return new ViewResult<TPageView>((TPageView)this.Context.CurrentView, rebindData: true);		
 		}
 		
 		/// <summary>
@@ -379,13 +379,13 @@ namespace Selvadex.Core.UI.Mvvm.Wpf
 		protected new virtual ViewResult<TWindowType> Dialog<TWindowType>(params object[] args)
 			where TWindowType : IWindowView
 		{
-			return new ViewResult<TWindowType>(this.CreateView<TWindowType>(args), dialog: true);
+			return new ViewResult<TWindowType>(this.CreateView<TWindowType>(args), asDialog: true);
 		}
 		
 		protected virtual ViewResult<TWindowType> Dialog<TWindowType>(TWindowType view)
 			where TWindowType : IWindowView
 		{
-			return new ViewResult<TWindowType>(view, dialog: true);
+			return new ViewResult<TWindowType>(view, asDialog: true);
 		}
 		
 		/// <summary>

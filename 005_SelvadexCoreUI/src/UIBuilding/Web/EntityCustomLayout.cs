@@ -41,6 +41,40 @@ namespace Selvadex.Core.UI.UIBuilding.Web
 		}
 
 		/// <summary>
+		/// Finds the label and value controls of each member (attributes displayType="Label" or "Value" and memberName)
+		/// and attaches the member builders to them, or builds the member controls into them when Mode is Build.
+		/// </summary>
+		/// <param name="parent">Control holding the custom layout.</param>
+		/// <param name="entityMetadata">Entity metadata.</param>
+		/// <param name="entityUIBuilder"><c>UIBuilding.EntityUIBuilder</c> instance that is constructing entity UI.</param>
+		/// <returns>Null.</returns>
+		public object Build(object parent, EntityUIMetadata entityMetadata, EntityUIBuilder entityUIBuilder)
+		{
+			var parentControl = (Control)parent;
+
+			foreach (MemberUIMetadata memberMetadata in entityMetadata.Members.Values) {
+				BuildMember(parentControl, memberMetadata, entityUIBuilder.GetMemberLabelUIBuilder(memberMetadata), "Label");
+				BuildMember(parentControl, memberMetadata, entityUIBuilder.GetMemberValueUIBuilder(memberMetadata), "Value");
+			}
+
+			isBuilt = true;
+			return null;
+		}
+
+		private void BuildMember(Control parent, MemberUIMetadata memberMetadata, MemberUIBuilder memberUIBuilder, string controlType)
+		{
+			Control control = FindControl(parent, memberMetadata, controlType);
+
+			if (control == null)
+				return;
+
+			if (Mode == CustomLayoutMode.Attach)
+				memberUIBuilder.Attach(control);
+			else
+				memberUIBuilder.Build(control);
+		}
+
+		/// <summary>
 		/// Searches for entity controls in specifier parent control and its children.
 		/// </summary>
 		/// <param name="parent">Parent control.</param>

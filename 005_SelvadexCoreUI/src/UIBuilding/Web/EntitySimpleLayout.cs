@@ -44,6 +44,27 @@ namespace Selvadex.Core.UI.UIBuilding.Web
 		}
 
 		/// <summary>
+		/// Builds caption and value controls of each entity member directly into the parent control.
+		/// </summary>
+		/// <param name="parent">Parent <c>System.Web.UI.WebControls.WebControl</c>.</param>
+		/// <param name="entityMetadata">Entity metadata.</param>
+		/// <param name="entityUIBuilder"><c>UIBuilding.EntityUIBuilder</c> instance that is constructing entity UI.</param>
+		/// <returns>Null.</returns>
+		[Assert]
+		public object Build([AssertInstanceOf(typeof(WebControl))][AssertNotNull] object parent, [AssertNotNull] EntityUIMetadata entityMetadata, [AssertNotNull] EntityUIBuilder entityUIBuilder)
+		{
+			var parentControl = (WebControl)parent;
+
+			foreach (MemberUIMetadata memberMetadata in entityMetadata.Members.Values) {
+				BuildCaptionControl(parentControl, memberMetadata, entityUIBuilder);
+				BuildMemberControl(parentControl, memberMetadata, entityUIBuilder);
+			}
+
+			isBuilt = true;
+			return null;
+		}
+
+		/// <summary>
 		/// Builds caption <c>System.Web.UI.WebControls.WebControl</c> instance that is a Label by default.
 		/// </summary>
 		/// <param name="parent">Parent control to add built controls to. Parent can be <c>System.Web.UI.WebControls.Table</c> instance (and is created by <c>BuildEntityContainerControl()</c> or <c>System.Web.UI.WebControls.TableRow</c>.</param>

@@ -29,6 +29,29 @@ namespace Selvadex.Core.UI.UIBuilding.Web
 		}
 
 		/// <summary>
+		/// Builds the entity table: each member gets its label cell and value cell in the row and column its metadata names.
+		/// </summary>
+		/// <param name="parent">Parent control the table is added to.</param>
+		/// <param name="entityMetadata">Entity metadata.</param>
+		/// <param name="entityUIBuilder"><c>UIBuilding.EntityUIBuilder</c> instance that is constructing entity UI.</param>
+		/// <returns><c>System.Web.UI.WebControls.Table</c> instance.</returns>
+		[Assert]
+		public object Build([AssertInstanceOf(typeof(Control))][AssertNotNull] object parent, [AssertNotNull] EntityUIMetadata entityMetadata, [AssertNotNull] EntityUIBuilder entityUIBuilder)
+		{
+			Table table = CreateTable();
+			((Control)parent).Controls.Add(table);
+
+			foreach (MemberUIMetadata memberMetadata in entityMetadata.Members.Values) {
+				TableRow row = EnsureTableRow(table, memberMetadata);
+				BuildCaptionControl(EnsureLabelTableCell(row, memberMetadata), memberMetadata, entityUIBuilder);
+				BuildMemberControl(EnsureValueTableCell(row, memberMetadata), memberMetadata, entityUIBuilder);
+			}
+
+			isBuilt = true;
+			return table;
+		}
+
+		/// <summary>
 		/// Builds <c>System.Web.UI.Control</c> instance to host label of entity UI control. By default Label is hosted in <c>System.Web.UI.HtmlControls.HtmlTableCell</c>.
 		/// However, Table or TableRow may be hosted, if Label is an only member of current row.
 		/// </summary>

@@ -91,6 +91,47 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
         }
 
         /// <summary>
+        /// Steuerelement erstellen
+        /// </summary>
+        /// <param name="parent">Panel, in das das Steuerelement eingefügt wird</param>
+        [Assert]
+        public override object Build([AssertInstanceOf(typeof(Panel)), AssertNotNull] object parent)
+        {
+            Panel panel = (Panel)parent;
+            checkBox = new CheckBox();
+
+            var editMode = MemberMetadata.GetCurrentEditMode();
+
+            var binding = new Binding(MemberMetadata.MemberName);
+            if (BindingSource != null)
+                binding.Source = BindingSource;
+            if (MemberMetadata.IsMemberReadOnly)
+                binding.Mode = BindingMode.OneWay;
+            if (BindingControlStrategy != null)
+                BindingControlStrategy.SetupBinding(checkBox, binding, MemberMetadata);
+
+            BindingOperations.SetBinding(checkBox, System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, binding);
+
+            checkBox.IsEnabled = editMode != MemberEditMode.Disabled;
+            checkBox.Visibility = MemberMetadata.Visible ? Visibility.Visible : Visibility.Collapsed;
+
+            if (ReadOnlyControlStrategy != null)
+            {
+                ReadOnlyControlStrategy.ApplyReadOnly(checkBox, editMode == MemberEditMode.ReadOnly);
+            }
+
+            panel.Children.Add(checkBox);
+
+            if (Decorator != null)
+            {
+                Decorator.ApplyRequiredLookForValueControl(checkBox, checkBox.IsEnabled && SpecifyRequiredStyle);
+                checkBox.IsEnabledChanged += checkBox_IsEnabledChanged;
+            }
+
+            return checkBox;
+        }
+
+        /// <summary>
         /// Steuerelement binden
         /// </summary>
         /// <param name="control">UI-Steuerelement</param>

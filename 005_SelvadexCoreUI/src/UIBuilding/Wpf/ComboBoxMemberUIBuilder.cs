@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using Selvadex.Core.Assertion.Attributes;
-using Selvadex.Core.ExtendedLinq;
 using Selvadex.Core.Logging.Attributes;
 using Selvadex.Core.UI.Metadata;
 using Selvadex.Core.UI.UIBuilding.Exceptions;
@@ -115,6 +114,60 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
             {
                 Decorator.ApplyRequiredLookForValueControl(comboBox, comboBox.IsEnabled && SpecifyRequiredStyle);
             }
+        }
+
+        /// <summary>
+        /// Steuerelement erstellen
+        /// </summary>
+        /// <param name="parent">Panel, in das das Steuerelement eingefügt wird</param>
+        [Log]
+        [Assert]
+        public override object Build([AssertNotNull, AssertInstanceOf(typeof(Panel))] object parent)
+        {
+            Panel panel = (Panel)parent;
+            comboBox = new ComboBox();
+
+            MemberEditMode editMode = MemberMetadata.GetCurrentEditMode();
+
+            comboBox.ItemTemplate = CreateItemTemplate();
+
+            if (MemberMetadata.ListItemsLoader != null && MemberMetadata.ListItemsLoader.CreateItemsOnBuild)
+            {
+                CreateItems(null, false);
+            }
+
+            var binding = new Binding(MemberMetadata.MemberName);
+            if (BindingSource != null)
+                binding.Source = BindingSource;
+            binding.Converter = new ComboBoxSelectedValueConverter(MemberMetadata);
+            if (MemberMetadata.IsMemberReadOnly)
+            {
+                binding.Mode = BindingMode.OneWay;
+            }
+            binding.ValidatesOnDataErrors = true;
+            if (BindingControlStrategy != null)
+            {
+                BindingControlStrategy.SetupBinding(comboBox, binding, MemberMetadata);
+            }
+            BindingOperations.SetBinding(comboBox, Selector.SelectedValueProperty, binding);
+
+            comboBox.IsEnabled = editMode != MemberEditMode.Disabled;
+            comboBox.Visibility = MemberMetadata.Visible ? Visibility.Visible : Visibility.Collapsed;
+
+            if (ReadOnlyControlStrategy != null)
+            {
+                ReadOnlyControlStrategy.ApplyReadOnly(comboBox, editMode == MemberEditMode.ReadOnly);
+            }
+
+            panel.Children.Add(comboBox);
+
+            if (Decorator != null)
+            {
+                Decorator.ApplyRequiredLookForValueControl(comboBox, comboBox.IsEnabled && SpecifyRequiredStyle);
+                comboBox.IsEnabledChanged += comboBox_IsEnabledChanged;
+            }
+
+            return comboBox;
         }
 
         /// <summary>

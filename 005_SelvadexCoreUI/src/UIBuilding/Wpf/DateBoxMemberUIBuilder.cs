@@ -35,6 +35,60 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
             get { return textBox != null; }
         }
 
+        [Assert]
+        public override object Build([AssertNotNull, AssertInstanceOf(typeof(Panel))] object parent)
+        {
+            Panel panel = (Panel)parent;
+            textBox = new DatePicker();
+
+            // UI component attributes evaluation
+            MemberEditMode editMode = MemberMetadata.GetCurrentEditMode();
+
+            // setup binding
+            Binding binding = new Binding(MemberMetadata.MemberName);
+            if (BindingSource != null)
+            {
+                binding.Source = BindingSource;
+            }
+
+            binding.Converter = new DateTimeMemberConverter(MemberMetadata);
+
+            if (MemberMetadata.IsMemberReadOnly)
+            {
+                binding.Mode = BindingMode.OneWay;
+            }
+
+            if (BindingControlStrategy != null)
+            {
+                BindingControlStrategy.SetupBinding(textBox, binding, MemberMetadata);
+            }
+
+            BindingOperations.SetBinding(textBox, DatePicker.SelectedDateProperty, binding);
+
+            // setup enabled
+            textBox.IsEnabled = editMode != MemberEditMode.Disabled;
+
+            // setup visibility
+            textBox.Visibility = MemberMetadata.Visible
+                ? Visibility.Visible
+                : Visibility.Collapsed;
+
+            if (ReadOnlyControlStrategy != null)
+            {
+                ReadOnlyControlStrategy.ApplyReadOnly(textBox, editMode == MemberEditMode.ReadOnly);
+            }
+
+            panel.Children.Add(textBox);
+
+            if (Decorator != null)
+            {
+                Decorator.ApplyRequiredLookForValueControl(textBox, textBox.IsEnabled && SpecifyRequiredStyle);
+                textBox.IsEnabledChanged += new DependencyPropertyChangedEventHandler(textBox_IsEnabledChanged);
+            }
+
+            return textBox;
+        }
+
         [Log]
         [Assert]
         public override void Attach([AssertNotNull, AssertInstanceOf(typeof(DatePicker))] object control)

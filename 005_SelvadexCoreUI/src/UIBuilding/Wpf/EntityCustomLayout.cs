@@ -35,7 +35,7 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
         {
             IList<UIElement> controls = new List<UIElement>();
 
-            FindControl(((ContentControl)target).Content as UIElement, entityUIBuilder.EntityUIMetadata.Members[0], entityUIBuilder.GetMemberValueUIBuilder(entityUIBuilder.EntityUIMetadata.Members[0]) as IWpfMemberUIBuilder, controls);
+            FindControl(((ContentControl)target).Content as UIElement, entityUIBuilder.EntityMetadata.Members.Values.First(), entityUIBuilder.GetMemberValueUIBuilder(entityUIBuilder.EntityMetadata.Members.Values.First()) as IWpfMemberUIBuilder, controls);
 
             if (controls.Count == 0)
             {
@@ -44,10 +44,10 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
 
             foreach (UIElement control in controls)
             {
-                ((IUIBuilder)entityUIBuilder.GetMemberValueUIBuilder(entityUIBuilder.EntityUIMetadata.Members[0])).Attach(control);
+                entityUIBuilder.GetMemberValueUIBuilder(entityUIBuilder.EntityMetadata.Members.Values.First()).Attach(control);
             }
 
-            foreach (var memberMetadata in entityUIBuilder.EntityUIMetadata.Members.Skip(1))
+            foreach (var memberMetadata in entityUIBuilder.EntityMetadata.Members.Values.Skip(1))
             {
                 controls = new List<UIElement>();
 
@@ -60,7 +60,7 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
 
                 foreach (UIElement control in controls)
                 {
-                    ((IUIBuilder)entityUIBuilder.GetMemberValueUIBuilder(memberMetadata)).Attach(control);
+                    entityUIBuilder.GetMemberValueUIBuilder(memberMetadata).Attach(control);
                 }
             }
             return null;

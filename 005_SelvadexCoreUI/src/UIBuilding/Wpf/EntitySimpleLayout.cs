@@ -35,7 +35,7 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
 
         [Log]
         [Assert]
-        public object Build(
+        public virtual object Build(
             [AssertInstanceOf(typeof(Panel))]
             [AssertNotNull]
             object parent,
@@ -50,6 +50,37 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
         }
 
         #endregion
+
+        /// <summary>
+        /// Places each member in the row of its metadata: the caption in column 2 * Column, the value control in the next one.
+        /// A Grid parent gets the row and column definitions these need.
+        /// </summary>
+        protected virtual void BuildControls(Panel parent, EntityUIMetadata entityMetadata, EntityUIBuilder entityUIBuilder)
+        {
+            var grid = parent as Grid;
+
+            foreach (MemberUIMetadata memberMetadata in entityMetadata.Members.Values)
+            {
+                if (memberMetadata.Row < 0 || memberMetadata.Column < 0)
+                    throw new MemberUIMetadataException("Row and Column values must be set in MemberUIMetadata to be used in EntitySimpleLayout.");
+
+                int row = memberMetadata.Row;
+                int column = memberMetadata.Column * 2;
+
+                if (grid != null)
+                {
+                    while (grid.RowDefinitions.Count <= row)
+                        grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                    while (grid.ColumnDefinitions.Count <= column + System.Math.Max(memberMetadata.Colspan, 1))
+                        grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+                }
+
+                BuildCaptionControl(parent, memberMetadata, entityUIBuilder, row, column);
+                BuildMemberControl(parent, memberMetadata, entityUIBuilder, row, column + 1);
+            }
+
+            isBuilt = true;
+        }
 
         protected virtual FrameworkElement BuildCaptionControl(
             Panel parent,

@@ -48,5 +48,42 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
         }
 
         #endregion
+
+        /// <summary>
+        /// One column for each column metadata: the cell shows the formatted value (ColumnConverter gets the value and the row item),
+        /// a hidden column is kept collapsed through GridViewProperties.
+        /// </summary>
+        protected virtual GridView BuildGridView(TableUIMetadata tableMetadata, BindingMode cellValueBindingMode)
+        {
+            var gridView = new GridView();
+
+            foreach (IColumnUIMetadata columnMetadata in tableMetadata.Columns)
+            {
+                var cellBinding = new MultiBinding
+                {
+                    Converter = new ColumnConverter(columnMetadata),
+                    Mode = cellValueBindingMode
+                };
+                cellBinding.Bindings.Add(new Binding(columnMetadata.ColumnName) { Mode = cellValueBindingMode });
+                cellBinding.Bindings.Add(new Binding());
+
+                var column = new GridViewColumn
+                {
+                    Header = columnMetadata.Caption,
+                    DisplayMemberBinding = cellBinding
+                };
+                if (columnMetadata.Width > 0)
+                {
+                    column.Width = columnMetadata.Width;
+                }
+                GridViewProperties.SetColumnName(column, columnMetadata.ColumnName);
+                GridViewProperties.SetIsColumnVisible(column, columnMetadata.Visible);
+
+                gridView.Columns.Add(column);
+            }
+
+            isBuilt = true;
+            return gridView;
+        }
     }
 }

@@ -82,6 +82,25 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
             return null;
         }
 
+        [Assert]
+        public override object Build([AssertNotNull, AssertInstanceOf(typeof(Panel))] object parent)
+        {
+            Panel panel = (Panel)parent;
+            label = new TextBlock();
+            label.Tag = MemberMetadata;
+            label.Text = string.Format("{0}{1}", MemberMetadata.Caption, LabelPostfix);
+            label.Visibility = MemberMetadata.Visible ? Visibility.Visible : Visibility.Collapsed;
+
+            panel.Children.Add(label);
+
+            if (Decorator != null)
+            {
+                Decorator.ApplyRequiredLookForLabelControl(label, label.IsEnabled && SpecifyRequiredStyle);
+            }
+
+            return label;
+        }
+
         [Log]
         [Assert]
         public override void Attach([AssertNotNull] object control)

@@ -97,6 +97,65 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
             get { return textBox != null; }
         }
 
+        [Assert]
+        public override object Build([AssertNotNull, AssertInstanceOf(typeof(Panel))] object parent)
+        {
+            Panel panel = (Panel)parent;
+            textBox = new PasswordBox();
+
+            // UI component attributes evaluation
+            MemberEditMode editMode = MemberMetadata.GetCurrentEditMode();
+
+            // setup binding
+            Binding binding = new Binding(MemberMetadata.MemberName);
+            if (BindingSource != null)
+            {
+                binding.Source = BindingSource;
+            }
+
+            binding.Converter = new MemberConverter(MemberMetadata);
+
+            if (MemberMetadata.IsMemberReadOnly)
+            {
+                binding.Mode = BindingMode.OneWay;
+            }
+
+            if (BindingControlStrategy != null)
+            {
+                BindingControlStrategy.SetupBinding(textBox, binding, MemberMetadata);
+            }
+
+            BindingOperations.SetBinding(textBox, PasswordProperty, binding);
+
+            // setup enabled
+            textBox.IsEnabled = editMode != MemberEditMode.Disabled;
+
+            // setup visibility
+            textBox.Visibility = MemberMetadata.Visible
+                ? Visibility.Visible
+                : Visibility.Collapsed;
+
+            if (ReadOnlyControlStrategy != null)
+            {
+                ReadOnlyControlStrategy.ApplyReadOnly(textBox, editMode == MemberEditMode.ReadOnly);
+            }
+
+            if (MemberMetadata.MaxLength > 0)
+            {
+                textBox.MaxLength = MemberMetadata.MaxLength;
+            }
+
+            panel.Children.Add(textBox);
+
+            if (Decorator != null)
+            {
+                Decorator.ApplyRequiredLookForValueControl(textBox, textBox.IsEnabled && SpecifyRequiredStyle);
+                textBox.IsEnabledChanged += new DependencyPropertyChangedEventHandler(textBox_IsEnabledChanged);
+            }
+
+            return textBox;
+        }
+
         [Log]
         [Assert]
         public override void Attach([AssertNotNull, AssertInstanceOf(typeof(PasswordBox))] object control)

@@ -99,6 +99,59 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
             }
         }
 
+        [Assert]
+        public override object Build(
+            [AssertInstanceOf(typeof(Panel))]
+            [AssertNotNull]
+            object parent)
+        {
+            Panel panel = (Panel)parent;
+            textBox = new TextBox();
+
+            MemberEditMode mode = MemberMetadata.GetCurrentEditMode();
+
+            Binding binding = new Binding(MemberMetadata.MemberName);
+            if (BindingSource != null)
+            {
+                binding.Source = BindingSource;
+            }
+            binding.Converter = new MemberConverter(MemberMetadata);
+            if (MemberMetadata.IsMemberReadOnly)
+            {
+                binding.Mode = BindingMode.OneWay;
+            }
+            if (BindingControlStrategy != null)
+            {
+                BindingControlStrategy.SetupBinding(textBox, binding, MemberMetadata);
+            }
+            BindingOperations.SetBinding(textBox, TextBox.TextProperty, binding);
+
+            textBox.IsEnabled = mode == MemberEditMode.ReadWrite ||
+                mode == MemberEditMode.ReadOnly;
+            textBox.Visibility = MemberMetadata.Visible ? Visibility.Visible : Visibility.Collapsed;
+
+            if (ReadOnlyControlStrategy != null)
+            {
+                ReadOnlyControlStrategy.ApplyReadOnly(
+                    textBox, mode == MemberEditMode.ReadOnly);
+            }
+
+            if (MemberMetadata.MaxLength > 0)
+            {
+                textBox.MaxLength = MemberMetadata.MaxLength;
+            }
+
+            panel.Children.Add(textBox);
+
+            if (Decorator != null)
+            {
+                Decorator.ApplyRequiredLookForValueControl(textBox, textBox.IsEnabled && SpecifyRequiredStyle);
+                textBox.IsEnabledChanged += new DependencyPropertyChangedEventHandler(textBox_IsEnabledChanged);
+            }
+
+            return textBox;
+        }
+
         [Log]
         [Assert]
         public override void Attach(

@@ -21,7 +21,7 @@ namespace Daltetec.ElRecept.Model.Security.Permissions
 			this.uzivatel = uzivatel;
 		}
 
-		public override IPermission Copy()
+		public override System.Security.IPermission Copy()
 		{
 			return new AdministracePristupuPermission(uzivatel);
 		}

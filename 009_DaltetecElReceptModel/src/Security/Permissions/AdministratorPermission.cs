@@ -20,7 +20,7 @@ namespace Daltetec.ElRecept.Model.Security.Permissions
       this.uzivatel = uzivatel;
     }
 
-    public override IPermission Copy()
+    public override System.Security.IPermission Copy()
     {
       return new AdministratorPermission(uzivatel);
     }
@@ -33,11 +33,7 @@ namespace Daltetec.ElRecept.Model.Security.Permissions
 
     public override Boolean IsGranted()
     {
-      var uzivatelMinisterstvo = uzivatel as UzivatelMinisterstvo;
-
-      return uzivatelMinisterstvo != null &&
-             uzivatelMinisterstvo.Roles.Contains(UzivatelskaRole.Administrator) ||
-             uzivatel != null && uzivatel.Role == UzivatelskaRole.Administrator;
+      return uzivatel != null && uzivatel.Role == UzivatelskaRole.Administrator;
     }
   }
 }

@@ -22,7 +22,7 @@ namespace Daltetec.ElRecept.Model.Security.Permissions
 
 		public AnonymousOnlyPermission(PermissionState state) : base(state) { }
 
-		public override IPermission Copy()
+		public override System.Security.IPermission Copy()
 		{
 			return new AnonymousOnlyPermission(uzivatel);
 		}

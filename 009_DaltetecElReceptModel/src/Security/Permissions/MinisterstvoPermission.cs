@@ -20,7 +20,7 @@ namespace Daltetec.ElRecept.Model.Security.Permissions
       this.uzivatel = uzivatel;
     }
 
-    public override IPermission Copy()
+    public override System.Security.IPermission Copy()
     {
       return new MinisterstvoPermission(uzivatel);
     }
@@ -35,7 +35,7 @@ namespace Daltetec.ElRecept.Model.Security.Permissions
     {
       var uzivatelMinisterstvo = uzivatel as UzivatelMinisterstvo;
 
-      return uzivatelMinisterstvo != null && uzivatelMinisterstvo.Roles.Contains(UzivatelskaRole.Ministerstvo);
+      return uzivatelMinisterstvo != null && uzivatelMinisterstvo.Role == UzivatelskaRole.Ministerstvo;
     }
   }
 }

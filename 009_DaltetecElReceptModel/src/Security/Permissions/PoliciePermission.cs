@@ -22,7 +22,7 @@ namespace Daltetec.ElRecept.Model.Security.Permissions
 			this.uzivatel = uzivatel;
 		}
 
-		public override IPermission Copy()
+		public override System.Security.IPermission Copy()
 		{
 			return new PoliciePermission(uzivatel);
 		}

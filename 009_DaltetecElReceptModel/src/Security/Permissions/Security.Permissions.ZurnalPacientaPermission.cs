@@ -1,7 +1,6 @@
 using Selvadex.Core.Security;
 using Selvadex.Core.Utils;
 using Daltetec.ElRecept.Resources.Account;
-using Daltetec.ElRecept.Resources.Roles;
 using System;
 using System.Linq;
 using System.Security;

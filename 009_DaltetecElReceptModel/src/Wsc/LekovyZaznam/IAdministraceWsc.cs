@@ -1,7 +1,5 @@
 using System;
 using Selvadex.Core.Assertion.Attributes;
-using Selvadex.Core.Contracts.Assertion;
-using Selvadex.Core.Data;
 using Daltetec.ElRecept.Model.Security;
 using Daltetec.ElRecept.Model.Subjekty;
 

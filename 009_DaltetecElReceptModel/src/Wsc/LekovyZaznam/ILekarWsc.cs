@@ -1,5 +1,4 @@
 using Selvadex.Core.Assertion.Attributes;
-using Selvadex.Core.Data;
 using Daltetec.ElRecept.Model.Subjekty;
 
 namespace Daltetec.ElRecept.Model.Wsc.LekovyZaznam

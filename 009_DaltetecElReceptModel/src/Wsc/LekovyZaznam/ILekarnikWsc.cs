@@ -1,5 +1,4 @@
 using Selvadex.Core.Assertion.Attributes;
-using Selvadex.Core.Data;
 using Daltetec.ElRecept.Model.LekovyZaznam;
 using Daltetec.ElRecept.Model.Recepty;
 using Daltetec.ElRecept.Model.Subjekty;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Selvadex.Core.Assertion.Attributes;
-using Selvadex.Core.Data;
 using Daltetec.ElRecept.Model.Filters.Recepty;
 using Daltetec.ElRecept.Model.Recepty;
 using Daltetec.ElRecept.Model.Subjekty;

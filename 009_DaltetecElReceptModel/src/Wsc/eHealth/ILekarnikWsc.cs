@@ -1,7 +1,5 @@
 using Selvadex.Core.Logging.Attributes;
 using System.Security.Cryptography.X509Certificates;
-using Daltetec.ElRecept.Model.Integrace;
-using Selvadex.Core.Data;
 
 namespace Daltetec.ElRecept.Model.Wsc.eHealth
 {
@@ -13,7 +11,7 @@ namespace Daltetec.ElRecept.Model.Wsc.eHealth
 
         void PrerusitVydej(string sessionID);
 
-        InputField.Fields NacistVstupniPole(string sessionID, string stat);
+        Fields NacistVstupniPole(string sessionID, string stat);
 
         Daltetec.ElRecept.Model.Subjekty.Pacient NacistDetailPacienta(string sessionID, InputField[] pole);
 

@@ -1,5 +1,4 @@
 using Selvadex.Core.UI.Metadata.Attributes;
-using Daltetec.ElRecept.Resources.eHealth;
 
 namespace Daltetec.ElRecept.Model.Wsc.eHealth
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Selvadex.Core.UI.Metadata.Attributes;
-using Daltetec.ElRecept.Resources.eHealth;
 
 namespace Daltetec.ElRecept.Model.Wsc.eHealth
 {
@@ -33,12 +32,6 @@ namespace Daltetec.ElRecept.Model.Wsc.eHealth
         public string GetDataUrl()
         {
             var sb = new StringBuilder("data:image/" + Pripona + ";base64," + Convert.ToBase64String(Data));
-            var sbLen = sb.Length;
-            if (sb[sbLen - 2] != '=' || sb[sbLen - 1] != '=')
-            {
-                sb.Append("==");
-            }
-
             return sb.ToString();
         }
     }

@@ -116,6 +116,7 @@ namespace Selvadex.Core.Assertion.Attributes
                 case DefaultAssertType.NoAssert:
                     return new NoAssertAttribute();
                 case DefaultAssertType.NotNull:
+                case DefaultAssertType.ArgumentMustExist:
                     return new AssertNotNullAttribute();
                 case DefaultAssertType.NotNullEmpty:
                     return new AssertNotNullEmptyAttribute();

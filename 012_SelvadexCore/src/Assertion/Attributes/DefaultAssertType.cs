@@ -23,6 +23,11 @@ namespace Selvadex.Core.Assertion.Attributes
     /// <summary>
     /// Value must be null
     /// </summary>
-    Null
+    Null,
+
+    /// <summary>
+    /// Argument must exist, i.e. is not null reference
+    /// </summary>
+    ArgumentMustExist
   }
 }

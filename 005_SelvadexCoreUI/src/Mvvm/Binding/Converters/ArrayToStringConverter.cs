@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
 using Selvadex.Core.Logging.Attributes;
 
 namespace Selvadex.Core.UI.Mvvm.Binding.Converters
@@ -41,6 +43,36 @@ namespace Selvadex.Core.UI.Mvvm.Binding.Converters
         public override bool IsValid(ITypeDescriptorContext context, object value)
         {
             return true;
+        }
+
+        /// <summary>
+        /// "a;b" gives an array of the property's element type (string without a property context).
+        /// </summary>
+        [Log]
+        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+        {
+            var text = value as string;
+            if (text == null)
+                return base.ConvertFrom(context, culture, value);
+
+            Type elementType = (context != null && context.PropertyDescriptor != null
+                ? context.PropertyDescriptor.PropertyType.GetElementType()
+                : null) ?? typeof(string);
+            string[] items = text.Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries);
+            Array result = Array.CreateInstance(elementType, items.Length);
+            for (int i = 0; i < items.Length; i++)
+                result.SetValue(ConvertStringToArrayItem(items[i], elementType), i);
+            return result;
+        }
+
+        [Log]
+        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+        {
+            var array = value as Array;
+            if (array == null || destinationType != typeof(string))
+                return base.ConvertTo(context, culture, value, destinationType);
+
+            return string.Join(separator, array.Cast<object>());
         }
         #endregion
 

@@ -11,6 +11,7 @@ using Selvadex.Core.UI.Mvvm.Web;
 using Selvadex.Core.UI.Mvvm.Binding;
 using Selvadex.Core.UI.Metadata.Formatting.Web;
 using System.Web.UI.WebControls;
+using GridView = System.Web.UI.WebControls.GridView;
 using Selvadex.Core.Assertion.Attributes;
 
 namespace Selvadex.Core.UI.Mvvm.Web.Binding {

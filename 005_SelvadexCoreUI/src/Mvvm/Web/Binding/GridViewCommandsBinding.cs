@@ -2,6 +2,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Selvadex.Core.UI.Mvvm.Web.Controls;
+using GridView = System.Web.UI.WebControls.GridView;
 using Selvadex.Core.UI.Metadata;
 using System;
 using Selvadex.Core.Aspects;

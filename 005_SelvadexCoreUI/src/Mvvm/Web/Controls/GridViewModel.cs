@@ -11,7 +11,6 @@ using Selvadex.Core.Aspects;
 using Selvadex.Core.Assertion.Attributes;
 using Selvadex.Core.UI.Mvvm.Web.State;
 using Selvadex.Core.UI.Mvvm.Web.Binding;
-using Selvadex.Core.UI.Mvvm.Web.Reflection;
 using Selvadex.Core.Logging;
 using Selvadex.Core.UI.Mvvm.Web.Attributes;
 
@@ -44,7 +43,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Controls
 		}
 
 		public GridViewModel(PageViewModel owner, bool bindOnStart)
-			: base(owner.View)
+			: base((IPageView)owner.View)
 		{
 			this.owner = owner;
 			owner.OnGetStateObject += delegate(PageViewModel sender)
@@ -62,7 +61,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Controls
 		}
 
 		public GridViewModel(PageViewModel owner, bool bindOnStart,TableUIMetadata tableMetadata)
-			: base(owner.View)
+			: base((IPageView)owner.View)
 		{
 			this.owner = owner;
 			this.TableMetadata = tableMetadata;
@@ -82,7 +81,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Controls
 		}
 		
 		public GridViewModel(PageViewModel owner, bool bindOnStart,bool persistent)
-			: base(owner.View)
+			: base((IPageView)owner.View)
 		{
 			this.owner = owner;
 			this.persistent = persistent;

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using Selvadex.Core.Logging;
-using Selvadex.Core.Reflection;
 using Castle.DynamicProxy;
 
 namespace Selvadex.Core.UI.Mvvm.Web.Factories

@@ -23,7 +23,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Handlers
 
                 PageControllerContext pageControllerContext = new PageControllerContext(context, null);
                 IInputController controller = PageControllerFactory.Factory.GetPageController(String.Format("{0}.aspx", path.Remove(lastIndexOf).Replace("Controller", "")));
-                controller.Initialize(pageControllerContext);
+                ((InputController)controller).Initialize(pageControllerContext);
                 IDictionary parametersCollection = new Hashtable();
                 foreach (string key in context.Request.QueryString.AllKeys)
                 {

@@ -231,7 +231,7 @@ namespace Selvadex.Core.Net.Mail.Streams
             int peek = PeekByteFromSource();
             if (inputChunk.Count == 4 && peek >= 0)
             {
-                decoder.TransformBlock(inputChunk.ToArray(), 0, inputChunk.Count, outputBytes, 0);
+                outputBytes = outputBytes.Take(decoder.TransformBlock(inputChunk.ToArray(), 0, inputChunk.Count, outputBytes, 0)).ToArray();
             }
             else
             {

@@ -15,7 +15,7 @@ namespace Selvadex.Core.Web.Services.Security
         {
 	        XmlElement signature = CreateSignature(document.DocumentElement);
 
-            document.DocumentElement.AppendChild(signature);
+            document.DocumentElement.AppendChild(document.ImportNode(signature, true));
         }
 
         protected string CanonicalizationMethod { get; set; }

@@ -1,11 +1,12 @@
 using Selvadex.Core.Logging.Attributes;
+using Daltetec.ElRecept.Business.Signer.Model;
 
-namespace Daltetec.ElRecept.Signer.Business
+namespace Daltetec.ElRecept.Business.Signer
 {
 	[System.Serializable]
 	public class Options
 	{
-		public System.Collections.Generic.IDictionary<string, string> LastCertificates
+		public System.Collections.Generic.IDictionary<string, CertificateInfo> LastCertificates
 		{
 			get { return lastCertificates; }
 		}
@@ -74,7 +75,7 @@ namespace Daltetec.ElRecept.Signer.Business
 		[Log]
 		protected static string GetFilename()
 		{
-			if( Properties.Settings.Default.Environment == Daltetec.ElRecept.Model.EnvironmentEnum.LOCAL )
+			if( Properties.Settings.Default.Environment == "LOCAL" )
 			{
 				return System.IO.Path.Combine( System.IO.Path.GetDirectoryName( typeof( Options ).Assembly.Location ), "signer.dat" );
 			}
@@ -85,7 +86,7 @@ namespace Daltetec.ElRecept.Signer.Business
 			return System.IO.Path.Combine( appDataPath, "signer.dat" );
 		}
 
-		private readonly System.Collections.Generic.IDictionary<string, string> lastCertificates = new System.Collections.Generic.Dictionary<string, string>();
+		private readonly System.Collections.Generic.IDictionary<string, CertificateInfo> lastCertificates = new System.Collections.Generic.Dictionary<string, CertificateInfo>();
 		private static string filename;
 	}
 }

@@ -3,7 +3,7 @@ using System.Security.Cryptography.X509Certificates;
 
 using Selvadex.Core.UI.Metadata.Attributes;
 
-namespace Daltetec.ElRecept.Signer.Model
+namespace Daltetec.ElRecept.Business.Signer.Model
 {
 	[ResourceEntityUIMetadata(Cultures = "en")]
 	public class CertificateInfo
@@ -18,6 +18,24 @@ namespace Daltetec.ElRecept.Signer.Model
 			this.Subject = certificate.GetNameInfo( X509NameType.SimpleName, false );
 			this.NotAfter = certificate.NotAfter;
 			this.SerialNumber = certificate.SerialNumber;
+		}
+
+		public CertificateInfo( string signerFirstName, string signerSurname, X509Certificate2 certificate )
+			: this( certificate )
+		{
+			this.SignerFirstName = signerFirstName;
+			this.SignerSurname = signerSurname;
+		}
+
+		[ResourceMemberUIMetadata]
+		public string SignerFirstName { get; set; }
+
+		[ResourceMemberUIMetadata]
+		public string SignerSurname { get; set; }
+
+		public string ForSigningPerson
+		{
+			get { return string.Format( "{0} {1}", SignerFirstName, SignerSurname ); }
 		}
 
 		[ResourceMemberUIMetadata]
@@ -64,6 +82,8 @@ namespace Daltetec.ElRecept.Signer.Model
 		public string FirstName;
 		public string Surname;
 		public string Prescription;
+		public string ViewData;
+		public string Json;
 		public string Version;
 	}
 }

@@ -1,4 +1,4 @@
-namespace Daltetec.ElRecept.Signer.Resources {
+namespace Daltetec.ElRecept.Business.Signer.Resources {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -16,7 +16,7 @@ namespace Daltetec.ElRecept.Signer.Resources {
         private static global::System.Globalization.CultureInfo resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal Common() {
+        protected internal Common() {
         }
         
         /// <summary>
@@ -26,7 +26,7 @@ namespace Daltetec.ElRecept.Signer.Resources {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Daltetec.ElRecept.Signer.Resources.Common", typeof(Common).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Daltetec.ElRecept.Business.Signer.Resources.Common", typeof(Common).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -101,6 +101,12 @@ namespace Daltetec.ElRecept.Signer.Resources {
             }
         }
         
+        public static string INFO {
+            get {
+                return ResourceManager.GetString("INFO", resourceCulture);
+            }
+        }
+        
         public static string LANGUAGE {
             get {
                 return ResourceManager.GetString("LANGUAGE", resourceCulture);
@@ -110,6 +116,12 @@ namespace Daltetec.ElRecept.Signer.Resources {
         public static string LOG {
             get {
                 return ResourceManager.GetString("LOG", resourceCulture);
+            }
+        }
+        
+        public static string MSG_DATA_SIGNATURE_REQUEST_DETECTED {
+            get {
+                return ResourceManager.GetString("MSG_DATA_SIGNATURE_REQUEST_DETECTED", resourceCulture);
             }
         }
         
@@ -149,6 +161,36 @@ namespace Daltetec.ElRecept.Signer.Resources {
             }
         }
         
+        public static string UI_SERVICE_APP_REMOVE_ALL_CERTS_WARNING {
+            get {
+                return ResourceManager.GetString("UI_SERVICE_APP_REMOVE_ALL_CERTS_WARNING", resourceCulture);
+            }
+        }
+        
+        public static string UI_SERVICE_APP_REMOVE_CERT_WARNING {
+            get {
+                return ResourceManager.GetString("UI_SERVICE_APP_REMOVE_CERT_WARNING", resourceCulture);
+            }
+        }
+        
+        public static string UI_SERVICE_APP_SETTINGS_SAVED {
+            get {
+                return ResourceManager.GetString("UI_SERVICE_APP_SETTINGS_SAVED", resourceCulture);
+            }
+        }
+        
+        public static string UI_SERVICE_APP_VERSION_IS_CURRENT {
+            get {
+                return ResourceManager.GetString("UI_SERVICE_APP_VERSION_IS_CURRENT", resourceCulture);
+            }
+        }
+        
+        public static string UI_SERVICE_APP_VERSION_UPDATE_AVAILABLE {
+            get {
+                return ResourceManager.GetString("UI_SERVICE_APP_VERSION_UPDATE_AVAILABLE", resourceCulture);
+            }
+        }
+        
         public static string UI_SIGNATURE_REQUEST {
             get {
                 return ResourceManager.GetString("UI_SIGNATURE_REQUEST", resourceCulture);
@@ -161,9 +203,21 @@ namespace Daltetec.ElRecept.Signer.Resources {
             }
         }
         
+        public static string VERSION_UNKNOWN {
+            get {
+                return ResourceManager.GetString("VERSION_UNKNOWN", resourceCulture);
+            }
+        }
+        
         public static string VERZE {
             get {
                 return ResourceManager.GetString("VERZE", resourceCulture);
+            }
+        }
+        
+        public static string WARN {
+            get {
+                return ResourceManager.GetString("WARN", resourceCulture);
             }
         }
     }

@@ -1,0 +1,15 @@
+using System;
+
+namespace Daltetec.ElRecept.Model.Ciselniky
+{
+    /// <summary>
+    /// Cesta podání.
+    /// </summary>
+    [Serializable]
+    public class CestaPodani : Ciselnik
+    {
+        public CestaPodani() { }
+
+        public CestaPodani(string kod, string nazev) : base(kod, nazev) { }
+    }
+}

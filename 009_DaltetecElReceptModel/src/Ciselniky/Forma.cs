@@ -1,0 +1,17 @@
+using System;
+
+namespace Daltetec.ElRecept.Model.Ciselniky
+{
+    /// <summary>
+    /// Léková forma.
+    /// </summary>
+    [Serializable]
+    public class Forma : Ciselnik
+    {
+        public Forma() { }
+
+        public Forma(string kod, string nazev) : base(kod, nazev) { }
+
+        public bool? JeKonopi { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Daltetec.ElRecept.Model.Filters.Admin
+{
+    public class LogFilter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Daltetec.ElRecept.Model.Filters.Recepty
+{
+    public class ReceptFilter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Daltetec.ElRecept.Signer.Sign
+{
+    public interface ICommand
+    {
+    }
+}
