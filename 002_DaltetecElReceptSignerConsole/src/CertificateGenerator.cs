@@ -205,7 +205,7 @@ namespace Daltetec.ElRecept.SignerConsole {
             // it lets the certificate be exported as PFX and used to sign.
             var rsaPrivateKeyStructure = RsaPrivateKeyStructure.GetInstance(subjectPrivateKeyInfo.PrivateKeyData.GetOctets());
             var rsaPrivateCrtKeyParameters = new RsaPrivateCrtKeyParameters(rsaPrivateKeyStructure.Modulus, rsaPrivateKeyStructure.PublicExponent, rsaPrivateKeyStructure.PrivateExponent, rsaPrivateKeyStructure.Prime1, rsaPrivateKeyStructure.Prime2, rsaPrivateKeyStructure.Exponent1, rsaPrivateKeyStructure.Exponent2, rsaPrivateKeyStructure.Coefficient);
-            mewCertificate.PrivateKey = DotNetUtilities.ToRSA(rsaPrivateCrtKeyParameters);
+            mewCertificate = mewCertificate.CopyWithPrivateKey(DotNetUtilities.ToRSA(rsaPrivateCrtKeyParameters));
 
             return mewCertificate;
         }
