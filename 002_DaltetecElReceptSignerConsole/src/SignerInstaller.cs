@@ -59,12 +59,12 @@ namespace Daltetec.ElRecept.SignerConsole {
                 var sslCertificate = certificateGenerator.GenerateSslCertificate("desktop-bridge.example", CertificateGenerator.CA_SUBJECT_NAME, rootCertificate);
                 // Nainstalujeme kořenový certifikát do LocalMachine
                 Context.LogMessage("Installing root certificate to LocalMachine Trust Store");
-                certificateGenerator.InstallCertificate(new X509Certificate2(rootCertificate.Export(X509ContentType.Pfx)), StoreName.Root, StoreLocation.LocalMachine);
+                certificateGenerator.InstallCertificate(new X509Certificate2(rootCertificate.Export(X509ContentType.Pfx, "")), StoreName.Root, StoreLocation.LocalMachine);
                 // Uložíme SSL certifikát do souboru
                 var sslFilePath = Path.Combine(targetDir, "esigner.pfx");
                 Context.LogMessage("Saving SSL certificate to a file " + sslFilePath);
                 // The PFX includes the TLS private key.
-                File.WriteAllBytes(sslFilePath, sslCertificate.Export(X509ContentType.Pfx));
+                File.WriteAllBytes(sslFilePath, sslCertificate.Export(X509ContentType.Pfx, ""));
             } catch (Exception ex) {
                 throw new ApplicationException("Došlo k chybě během generování a instalace kořenového certifikátu do úložiště počítače. Aplikace eSigner nebude fungovat správně.", ex);
             }

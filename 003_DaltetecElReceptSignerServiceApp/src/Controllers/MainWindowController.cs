@@ -156,32 +156,10 @@ namespace Daltetec.ElRecept.Signer.ServiceApp.Controllers
             // offered. Selection is single, so an empty result means the user cancelled or chose
             // nothing.
             X509Certificate2Collection collection = X509Certificate2UI.SelectFromCollection(
-                new X509Certificate2Collection(store.Certificates.OfType<X509Certificate2>().Where(c => this.IsCertificateAllowed(c, jmeno, prijmeni)).ToArray()),
+                new X509Certificate2Collection(store.Certificates.OfType<X509Certificate2>().Where(c => CertificateInfo.IsCertificateAllowed(c, jmeno, prijmeni)).ToArray()),
                 Business.Signer.Resources.Common.UI_SELECT_CERTIFICATE, Business.Signer.Resources.Common.UI_SELECT_CERTIFICATE_DESCRIPTION, X509SelectionFlag.SingleSelection);
 
             return collection.Count == 0 ? null : collection[0];
-        }
-
-
-        [Log]
-        protected bool IsCertificateAllowed(X509Certificate2 certificate, string normalizedFirstName, string normalizedSurname)
-        {
-            // Validity is checked against midnight today. A certificate valid from later today is
-            // excluded, while one expiring later today is still offered.
-            if (certificate.NotBefore > DateTime.Today || certificate.NotAfter < DateTime.Today)
-            {
-                return false;
-            }
-
-            string subject = certificate.GetNameInfo(X509NameType.SimpleName, false);
-            if (subject == null)
-            {
-                return false;
-            }
-            // Both names must appear as whole space-separated words of the simple name, e.g.
-            // "MUDr. Jan Novak" gives mudr., jan and novak.
-            String[] subjects = subject.RemoveDiacritics().ToLower().Split(' ');
-            return subjects.Contains(normalizedFirstName) && subjects.Contains(normalizedSurname);
         }
 
         #endregion

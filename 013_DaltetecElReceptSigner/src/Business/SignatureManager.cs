@@ -108,7 +108,7 @@ namespace Daltetec.ElRecept.Signer.Business
             var firstName = NormalizeName(requestData.FirstName);
             var surname = NormalizeName(requestData.Surname);
 
-            return new X509Certificate2Collection(certificates.OfType<X509Certificate2>().Where(c => IsCertificateAllowed(c, firstName, surname)).ToArray());
+            return new X509Certificate2Collection(certificates.OfType<X509Certificate2>().Where(c => CertificateInfo.IsCertificateAllowed(c, firstName, surname)).ToArray());
         }
 
         /// <summary>
@@ -209,26 +209,6 @@ namespace Daltetec.ElRecept.Signer.Business
         private static string NormalizeName(string name)
         {
             return name?.RemoveDiacritics()?.ToLower();
-        }
-
-        /// <summary>
-        /// Certifikát platný dnes, jehož jméno subjektu obsahuje jméno i příjmení jako celá slova.
-        /// </summary>
-        private static bool IsCertificateAllowed(X509Certificate2 certificate, string normalizedFirstName, string normalizedSurname)
-        {
-            if (certificate.NotBefore > DateTime.Today || certificate.NotAfter < DateTime.Today)
-            {
-                return false;
-            }
-
-            string subject = certificate.GetNameInfo(X509NameType.SimpleName, false);
-            if (subject == null)
-            {
-                return false;
-            }
-
-            String[] subjects = subject.RemoveDiacritics().ToLower().Split(' ');
-            return subjects.Contains(normalizedFirstName) && subjects.Contains(normalizedSurname);
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 
+using Selvadex.Core.Logging.Attributes;
 using Selvadex.Core.UI.Metadata.Attributes;
+using Selvadex.Core.Utils;
 
 namespace Daltetec.ElRecept.Business.Signer.Model
 {
@@ -49,6 +52,27 @@ namespace Daltetec.ElRecept.Business.Signer.Model
 
 		[ResourceMemberUIMetadata]
 		public string SerialNumber { get; set; }
+
+		[Log]
+		public static bool IsCertificateAllowed(X509Certificate2 certificate, string normalizedFirstName, string normalizedSurname)
+		{
+			// Validity is checked against midnight today. A certificate valid from later today is
+			// excluded, while one expiring later today is still offered.
+			if (certificate.NotBefore > DateTime.Today || certificate.NotAfter < DateTime.Today)
+			{
+				return false;
+			}
+
+			string subject = certificate.GetNameInfo(X509NameType.SimpleName, false);
+			if (subject == null)
+			{
+				return false;
+			}
+			// Both names must appear as whole space-separated words of the simple name, e.g.
+			// "MUDr. Jan Novak" gives mudr., jan and novak.
+			String[] subjects = subject.RemoveDiacritics().ToLower().Split(' ');
+			return subjects.Contains(normalizedFirstName) && subjects.Contains(normalizedSurname);
+		}
 	}
 
 	public struct KeyRawData
