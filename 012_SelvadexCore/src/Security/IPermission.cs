@@ -4,17 +4,17 @@ using System.Text;
 
 namespace Selvadex.Core.Security
 {
-/// <summary>
-/// Application permission
-/// </summary>
-public interface IPermission: System.Security.IPermission, ISecurityEncodable
-{
-  /// <summary>
-  /// Get wether the demend is granted
-  /// </summary>
-  /// <returns>True if permission is granted. False by default</returns>
-  bool IsGranted(); 
-}
+    /// <summary>
+    /// Application permission
+    /// </summary>
+    public interface IPermission : System.Security.IPermission, ISecurityEncodable
+    {
+        /// <summary>
+        /// Get wether the demend is granted
+        /// </summary>
+        /// <returns>True if permission is granted. False by default</returns>
+        bool IsGranted();
+    }
 
     public abstract class Permission : IPermission
     {

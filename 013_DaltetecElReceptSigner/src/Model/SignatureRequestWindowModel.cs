@@ -142,7 +142,7 @@ namespace Daltetec.ElRecept.Signer.Model
             {
                 metadata.AddMember(new SignerMemberUIMetadata(metadata, String.Format("TabData.Items[{0}].Value", i++), item.Caption?.LocalizedText ?? " ", item.Colspan ?? 1, new ViewDataMemberFormatter(item)));
             }
-            metadata.EditMode = MemberEditMode.ReadOnly;
+            metadata.EditMode = MemberEditMode.Readonly;
 
             return metadata;
         }
@@ -210,7 +210,7 @@ namespace Daltetec.ElRecept.Signer.Model
             result.AddReferencedEntityMembers("Lekar.Poskytovatel", EntityUIMetadataProvider.GetDefault<Subjekt>());
             result.AddReferencedEntityMembers("DoporucujiciLekar", EntityUIMetadataProvider.GetDefault<Lekar>());
             result.AddReferencedEntityMembers("DoporucujiciLekar.Poskytovatel", EntityUIMetadataProvider.GetDefault<Subjekt>());
-            result.EditMode = MemberEditMode.ReadOnly;
+            result.EditMode = MemberEditMode.Readonly;
             result.ResourceMode = "Recept";
 
             return result;
@@ -223,7 +223,7 @@ namespace Daltetec.ElRecept.Signer.Model
         {
             EntityUIMetadata metadata = EntityUIMetadata.CreateDefault(typeof(LecivyPripravek), false);
             metadata.ResourceMode = "Polozka";
-            metadata.EditMode = MemberEditMode.ReadOnly;
+            metadata.EditMode = MemberEditMode.Readonly;
             return metadata;
         }
 
@@ -233,7 +233,7 @@ namespace Daltetec.ElRecept.Signer.Model
         private EntityUIMetadata CreateCertificateMetadata()
         {
             EntityUIMetadata metadata = EntityUIMetadata.CreateDefault(typeof(CertificateInfo), false);
-            metadata.EditMode = MemberEditMode.ReadOnly;
+            metadata.EditMode = MemberEditMode.Readonly;
             return metadata;
         }
 

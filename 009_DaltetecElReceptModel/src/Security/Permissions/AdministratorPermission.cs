@@ -33,7 +33,11 @@ namespace Daltetec.ElRecept.Model.Security.Permissions
 
     public override Boolean IsGranted()
     {
-      return uzivatel != null && uzivatel.Role == UzivatelskaRole.Administrator;
+      var uzivatelMinisterstvo = uzivatel as UzivatelMinisterstvo;
+
+      return uzivatelMinisterstvo != null &&
+             uzivatelMinisterstvo.Role == UzivatelskaRole.Administrator ||
+             uzivatel != null && uzivatel.Role == UzivatelskaRole.Administrator;
     }
   }
 }
