@@ -207,7 +207,9 @@ namespace Daltetec.ElRecept.SignerConsole {
             var rsaPrivateCrtKeyParameters = new RsaPrivateCrtKeyParameters(rsaPrivateKeyStructure.Modulus, rsaPrivateKeyStructure.PublicExponent, rsaPrivateKeyStructure.PrivateExponent, rsaPrivateKeyStructure.Prime1, rsaPrivateKeyStructure.Prime2, rsaPrivateKeyStructure.Exponent1, rsaPrivateKeyStructure.Exponent2, rsaPrivateKeyStructure.Coefficient);
             mewCertificate = mewCertificate.CopyWithPrivateKey(DotNetUtilities.ToRSA(rsaPrivateCrtKeyParameters));
 
-            return mewCertificate;
+            // Mono drops a key whose private fields begin with a zero byte (about one in twenty);
+            // such a certificate is made again with a new key.
+            return mewCertificate.HasPrivateKey ? mewCertificate : GenerateCertificate(subjectName, issuerName, issuerPrivateKey);
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
+using System.Threading;
 using Daltetec.ElRecept.SignerConsole;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
@@ -136,6 +137,8 @@ namespace Security.Tests.Installer {
             File.Copy("/bin/sleep", path);
             var process = Process.Start(new ProcessStartInfo(path, "60") { UseShellExecute = false });
             processes.Add(process);
+            // Process.Start can return before the child has exec'd, while it still runs under the test host's name.
+            SpinWait.SpinUntil(() => Process.GetProcessesByName(name).Any(p => p.Id == process.Id), 5000);
             return process;
         }
 
