@@ -50,17 +50,6 @@ namespace Daltetec.ElRecept.Signer.ServiceApp.Initialization
 		{
 		}
 
-        [Log]
-        public void ChangeLanguage(string lang)
-        {
-            // An unknown culture name throws here, before the option is changed or saved.
-            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(lang);
-            CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo(lang);
-            Options.Language = lang;
-            Options.SaveOptions();
-            
-        }
-
 
         /// <summary>
         /// Re-evaluates the Header binding of this item and of all nested menu items so they show

@@ -95,12 +95,9 @@ namespace Daltetec.ElRecept.Signer.Initialization
 		}
 
 		[Log]
-		public void ChangeLanguage(string lang)
+		public override void ChangeLanguage(string lang)
 		{
-			CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(lang);
-			CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo(lang);
-			Options.Language = lang;
-			Options.SaveOptions();
+			base.ChangeLanguage(lang);
 
 			foreach (MenuItem menuItem in TrayContextMenu.Items.OfType<MenuItem>())
 			{

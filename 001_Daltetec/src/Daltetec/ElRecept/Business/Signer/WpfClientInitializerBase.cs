@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using log4net;
 using log4net.Appender;
+using Selvadex.Core.Logging.Attributes;
 
 namespace Daltetec.ElRecept.Business.Signer
 {
@@ -20,6 +21,16 @@ namespace Daltetec.ElRecept.Business.Signer
 				CultureInfo.DefaultThreadCurrentCulture = new CultureInfo( Options.Language );
 				CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo( Options.Language );
 			}
+		}
+
+		[Log]
+		public virtual void ChangeLanguage( string lang )
+		{
+			// An unknown culture name throws here, before the option is changed or saved.
+			CultureInfo.DefaultThreadCurrentCulture = new CultureInfo( lang );
+			CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo( lang );
+			Options.Language = lang;
+			Options.SaveOptions();
 		}
 
 		public static void ConfigureLogging()
