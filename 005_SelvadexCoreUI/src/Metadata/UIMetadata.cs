@@ -59,7 +59,6 @@ namespace Selvadex.Core.UI.Metadata
             set
             {
                 resourceMode = value;
-                caption = description = null;
             }
         }
 

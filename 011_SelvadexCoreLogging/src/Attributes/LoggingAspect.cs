@@ -72,7 +72,7 @@ namespace Selvadex.Core.Logging.Attributes
             resultData = new ParameterData();
             if (Method is MethodInfo)
             {
-                resultData.Attributes = ((MethodInfo) Method).ReturnParameter.GetCustomAttributes(typeof (ParamLogAttribute), true);
+                resultData.Attributes = ((MethodInfo) Method).ReturnParameter.GetCustomAttributes(typeof (ParamLogAttribute), false);
             }
         }
 

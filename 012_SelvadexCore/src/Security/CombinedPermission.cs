@@ -25,6 +25,7 @@ namespace Selvadex.Core.Security
 
         public override bool IsGranted()
         {
+            this.grantedPermission = null;
             foreach (var permission in this.permissions)
             {
                 if (permission.IsGranted())

@@ -235,7 +235,11 @@ namespace Security.Tests.Core
         [Fact]
         public void Combined_permission_is_granted_by_any_and_demand_throws_otherwise()
         {
-            Assert.True(new CombinedPermission(new Granted(), new Granted { Value = true }).IsGranted());
+            var inner = new Granted { Value = true };
+            var combined = new CombinedPermission(new Granted(), inner);
+            Assert.True(combined.IsGranted());
+            inner.Value = false;
+            Assert.False(combined.IsGranted());
             Assert.Throws<SecurityException>(() => new CombinedPermission(new Granted()).Demand());
         }
 
@@ -291,6 +295,8 @@ namespace Security.Tests.Core
             var js = new JavaScriptTextWriter(sw);
             js.WriteJQueryFunctionCall("#id", "val", "x").WriteEndOfStatement();
             Assert.Contains("$( \"#id\" ).val( 'x' );", sw.ToString());
+            js.RenderBeginFunctionCall("alert").RenderEndFunctionCall();
+            Assert.EndsWith("alert()", sw.ToString());
             Assert.Throws<IOException>(() => js.RenderBeginJson().RenderEndCollection());
         }
 

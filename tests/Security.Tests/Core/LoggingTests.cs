@@ -52,6 +52,8 @@ namespace Security.Tests.Core
 
         public class Overridden { }
 
+        public class Overriding { public override string ToString() { return "o"; } }
+
         [Fact]
         public void Logging_service_facade_writes_through_log4net_appender()
         {
@@ -81,6 +83,17 @@ namespace Security.Tests.Core
             e.ReturnValue = "ok";
             aspect.OnSuccess(e);
             Assert.Equal(new[] { entering, exiting }, Logged(typeof(Signed)).Skip(before));
+        }
+
+        [Fact]
+        public void Log_aspect_initializes_on_an_overriding_method()
+        {
+            LoggingService.Service = new Log4NetLoggingService(false);
+            var aspect = new LogAttribute { Level = LogLevel.Info };
+            aspect.RuntimeInitialization(typeof(Overriding).GetMethod("ToString"));
+            var e = new MethodExecutionEventArgs(new Overriding(), new object[0], null) { ReturnValue = "o" };
+            aspect.OnSuccess(e);
+            Assert.Equal("Exiting  'ToString(  )' : result = o", Logged(typeof(Overriding)).Last());
         }
 
         private class CardFormatter : IObjectLogFormatter

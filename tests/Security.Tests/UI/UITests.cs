@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Web;
+using System.Web.Hosting;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Windows.Input;
@@ -21,6 +22,10 @@ using Selvadex.Core.UI.Mvvm.Attributes;
 using Selvadex.Core.UI.Mvvm.Binding.Converters;
 using Selvadex.Core.UI.Mvvm.Commands;
 using Selvadex.Core.UI.Mvvm.Exceptions;
+using Selvadex.Core.UI.Mvvm.Web;
+using Selvadex.Core.UI.Mvvm.Web.Actions;
+using Selvadex.Core.UI.Mvvm.Web.Factories;
+using Selvadex.Core.UI.Mvvm.Web.Handlers;
 using Selvadex.Core.UI.Mvvm.Web.Binding;
 using Selvadex.Core.UI.UIBuilding;
 using Selvadex.Core.UI.UIBuilding.Web;
@@ -66,6 +71,26 @@ namespace Security.Tests.UI
     {
         [MemberUIMetadata(Caption = "Jméno")]
         public string Name { get; set; }
+    }
+
+    public enum Payment
+    {
+        [EnumUIMetadata(Caption = "Hotově")]
+        Cash = 1
+    }
+
+    public class ShipController : PageController
+    {
+        public ActionResult Go(string to)
+        {
+            return to == null ? (ActionResult)Content("sent") : Redirect(to);
+        }
+    }
+
+    public class ShipControllerFactory : IPageControllerFactory
+    {
+        public IPageController GetPageController(string url) { return new ShipController(); }
+        public string ResolveActionUrl(Type pageControllerType, string actionName) { return null; }
     }
 
     public interface IOrderController
@@ -196,6 +221,16 @@ namespace Security.Tests.UI
         }
 
         [Fact]
+        public void Captions_given_in_attributes_survive_a_resource_mode_switch()
+        {
+            Assert.Equal("Hotově", EnumFormatter.FormatValue(null, Payment.Cash, "Recept"));
+            Assert.Equal("Hotově", EnumFormatter.FormatValue(null, Payment.Cash));
+            var name = EntityUIMetadata.CreateDefault(typeof(Customer))["Name"];
+            Assert.Equal("Jméno", name.GetCaption("Recept"));
+            Assert.Equal("Jméno", name.Caption);
+        }
+
+        [Fact]
         public void Bool_items_loader_offers_an_empty_entry_only_for_optional_members()
         {
             var paid = EntityUIMetadata.CreateDefault(typeof(Order))["Paid"];
@@ -287,6 +322,30 @@ namespace Security.Tests.UI
             Assert.Equal("B-2", order.Number);
             Assert.Equal(3, order.Quantity);
             Assert.True(builder.ParseErrors.ContainsKey("Quantity"));
+        }
+
+        /// <summary>Mono's SimpleWorkerRequest takes all after the first folder as path info.</summary>
+        private class ActionRequest : SimpleWorkerRequest
+        {
+            public ActionRequest(string query, TextWriter output) : base("/", Path.GetTempPath(), "Ship/Go.action", query, output) { }
+            public override string GetFilePath() { return "/Ship/Go.action"; }
+            public override string GetPathInfo() { return ""; }
+        }
+
+        [Theory]
+        [InlineData("", "sent", null)]
+        [InlineData("to=/Next.aspx", "", "/Next.aspx")]
+        public void Action_request_writes_content_or_redirects_without_a_view(string query, string body, string location)
+        {
+            PageControllerFactory.Factory = new ShipControllerFactory();
+            var output = new StringWriter();
+            var context = new HttpContext(new ActionRequest(query, output));
+
+            new ActionHandler().ProcessRequest(context);
+            context.Response.Flush();
+
+            Assert.Equal(location, context.Response.RedirectLocation);
+            Assert.StartsWith(body, output.ToString());
         }
 
         [Fact]

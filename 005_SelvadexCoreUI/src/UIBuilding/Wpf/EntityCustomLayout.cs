@@ -63,6 +63,7 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
                     entityUIBuilder.GetMemberValueUIBuilder(memberMetadata).Attach(control);
                 }
             }
+            isBuilt = true;
             return null;
         }
 

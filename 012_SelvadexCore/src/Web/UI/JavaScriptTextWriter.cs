@@ -470,7 +470,7 @@ namespace Selvadex.Core.Web.UI
         /// </returns>
         public virtual JavaScriptTextWriter RenderBeginFunctionCall(string functionName)
         {
-            PopExpressionToStack(ExpressionType.FunctionInvoke);
+            PushExpressionToStack(ExpressionType.FunctionInvoke);
             writer.Write("{0}(", functionName);
             return this;
         }

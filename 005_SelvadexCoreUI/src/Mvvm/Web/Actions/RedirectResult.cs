@@ -57,7 +57,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Actions
         public override void ExecuteResult( IInputController inputController )
         {
             PageView view = ( PageView )( ( IPageController )inputController ).Context.CurrentView;
-            view.LocalSession.CleanProtectedSession( view.GetType() );
+            view?.LocalSession.CleanProtectedSession( view.GetType() );
             ( ( IPageController )inputController ).Context.HttpContext.Response.Redirect( this.CreateUrlWithQueryStrings(), true );
         }
 
