@@ -7,7 +7,9 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security;
 using Daltetec.ElRecept.Model.Caching;
 using Daltetec.ElRecept.Model.Ciselniky;
+using Daltetec.ElRecept.Model.EI;
 using Daltetec.ElRecept.Model.ListItemsLoaders;
+using Daltetec.ElRecept.Model.Poznamky;
 using Daltetec.ElRecept.Model.Recepty;
 using Daltetec.ElRecept.Model.Security;
 using Daltetec.ElRecept.Model.Security.Permissions;
@@ -81,6 +83,13 @@ namespace Security.Tests.Model
             Assert.Equal("Typ úhrady", lek.Members["TypUhrady"].Caption);
             Assert.Equal("Základní", EnumFormatter.FormatValue(null, TypUhrady.ZAKLADNI));
             Assert.Equal("Žena", EnumFormatter.FormatValue(null, Pohlavi.F));
+        }
+
+        [Fact]
+        public void Note_roles_and_person_types_show_their_captions()
+        {
+            Assert.Equal("Lékař, Pacient", new HvlpPoznamka { Role = new[] { PoznamkaRole.Lekar, PoznamkaRole.Pacient } }.RoleText);
+            Assert.Equal("Lékárník", EnumFormatter.FormatValue(null, TypOsoby.Lekarnik));
         }
 
         [Fact]
