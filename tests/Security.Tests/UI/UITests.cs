@@ -23,7 +23,6 @@ using Selvadex.Core.UI.Mvvm.Binding.Converters;
 using Selvadex.Core.UI.Mvvm.Commands;
 using Selvadex.Core.UI.Mvvm.Exceptions;
 using Selvadex.Core.UI.Mvvm.Web;
-using Selvadex.Core.UI.Mvvm.Web.Actions;
 using Selvadex.Core.UI.Mvvm.Web.Factories;
 using Selvadex.Core.UI.Mvvm.Web.Handlers;
 using Selvadex.Core.UI.Mvvm.Web.Binding;
