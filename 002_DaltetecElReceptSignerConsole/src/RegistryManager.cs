@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using System;
-using System.IO;
 
 namespace Daltetec.ElRecept.SignerConsole {
     public class RegistryManager {
@@ -8,12 +7,15 @@ namespace Daltetec.ElRecept.SignerConsole {
             try {
                 // Deleting first keeps subkeys from an earlier registration from surviving.
                 RemoveCustomProtocol(name);
-                var registryKey = Registry.ClassesRoot.CreateSubKey(name);
-                registryKey.SetValue(null, friendlyName);
-                // An empty "URL Protocol" value marks the key as a URL scheme handler.
-                registryKey.SetValue("URL Protocol", "");
-                registryKey.CreateSubKey("DefaultIcon").SetValue(null, GetDefaultIconValue(path));
-                registryKey.CreateSubKey("shell").CreateSubKey("open").CreateSubKey("command").SetValue(null, GetCommandValue(path));
+                using (var registryKey = Registry.ClassesRoot.CreateSubKey(name)) {
+                    registryKey.SetValue(null, friendlyName);
+                    // An empty "URL Protocol" value marks the key as a URL scheme handler.
+                    registryKey.SetValue("URL Protocol", "");
+                    using (var iconKey = registryKey.CreateSubKey("DefaultIcon")) iconKey.SetValue(null, GetDefaultIconValue(path));
+                    using (var shellKey = registryKey.CreateSubKey("shell"))
+                    using (var openKey = shellKey.CreateSubKey("open"))
+                    using (var commandKey = openKey.CreateSubKey("command")) commandKey.SetValue(null, GetCommandValue(path));
+                }
             } catch (Exception ex) {
                 throw new ApplicationException(string.Format(Resources.EXC_CANNOT_REGISTER_PROTOCOL, name), ex);
             }
@@ -22,8 +24,10 @@ namespace Daltetec.ElRecept.SignerConsole {
         public void RemoveCustomProtocol(string name) {
             try {
                 var registryKey = Registry.ClassesRoot;
-                if (registryKey.OpenSubKey(name) != null) {
-                    registryKey.DeleteSubKeyTree(name);
+                using (var existingKey = registryKey.OpenSubKey(name)) {
+                    if (existingKey != null) {
+                        registryKey.DeleteSubKeyTree(name);
+                    }
                 }
             } catch {
                 // Sucks to fail, but we will not killed
@@ -31,9 +35,8 @@ namespace Daltetec.ElRecept.SignerConsole {
         }
 
         private string GetDefaultIconValue(string path) {
-            var fileName = Path.GetFileName(path);
-            // Icon index 1 of the file, e.g. "Lornemex.Sellanor.Clients.Signer.exe,1".
-            return $@"{fileName},1";
+            // Icon index 1 of the file, given by its full path.
+            return $@"{path},1";
         }
 
         private string GetCommandValue(string path) {
