@@ -158,6 +158,7 @@ namespace Daltetec.ElRecept.Signer.ServiceApp.Controllers
             X509Certificate2Collection collection = X509Certificate2UI.SelectFromCollection(
                 new X509Certificate2Collection(store.Certificates.OfType<X509Certificate2>().Where(c => CertificateInfo.IsCertificateAllowed(c, jmeno, prijmeni)).ToArray()),
                 Business.Signer.Resources.Common.UI_SELECT_CERTIFICATE, Business.Signer.Resources.Common.UI_SELECT_CERTIFICATE_DESCRIPTION, X509SelectionFlag.SingleSelection);
+            store.Close();
 
             return collection.Count == 0 ? null : collection[0];
         }
