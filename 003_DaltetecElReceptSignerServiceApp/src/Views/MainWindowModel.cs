@@ -226,11 +226,13 @@ namespace Daltetec.ElRecept.Signer.ServiceApp.Views
         {
             try
             {
-                WebClient webClient = new WebClient();
+                using (WebClient webClient = new WebClient())
+                {
                 // Any Environment value other than "Production" queries the test server.
                 if(Settings.Default.Environment == "Production")
                     return webClient.DownloadString("https://prescriptions.example/portal/Home/LoadLastSignerVersion");
                 return webClient.DownloadString("https://test.prescriptions.example/portal/Home/LoadLastSignerVersion");
+                }
             }
             catch (Exception ex)
             {
