@@ -36,10 +36,19 @@ namespace Selvadex.Core.UI.Controls.Wpf
 			if (frameworkElement != null)
 				dispatcher = frameworkElement.Dispatcher;
 
+			Cursor previous = null;
 			if (dispatcher == null)
+			{
+				previous = System.Windows.Input.Mouse.OverrideCursor;
 				System.Windows.Input.Mouse.OverrideCursor = cursor;
+			}
 			else
-				dispatcher.Invoke((Action)(() => System.Windows.Input.Mouse.OverrideCursor = cursor));
+				dispatcher.Invoke((Action)(() =>
+				{
+					previous = System.Windows.Input.Mouse.OverrideCursor;
+					System.Windows.Input.Mouse.OverrideCursor = cursor;
+				}));
+			previousCursor = previous;
 			InitializeScope();
 		}
 
@@ -69,9 +78,9 @@ namespace Selvadex.Core.UI.Controls.Wpf
 		{
 			base.Dispose();
 			if (dispatcher == null)
-				System.Windows.Input.Mouse.OverrideCursor = null;
+				System.Windows.Input.Mouse.OverrideCursor = previousCursor;
 			else
-				dispatcher.Invoke((Action)(() => System.Windows.Input.Mouse.OverrideCursor = null));
+				dispatcher.Invoke((Action)(() => System.Windows.Input.Mouse.OverrideCursor = previousCursor));
 		}
 
 		private static FrameworkElement GetFrameworkElement(IWindowView view)
