@@ -75,7 +75,7 @@ namespace Selvadex.Core.UI.Controls.Wpf
 
 			if (DropDown != null)
             {
-				foreach (MenuItem menuItem in DropDown.Items)
+				foreach (MenuItem menuItem in DropDown.Items.OfType<MenuItem>())
 				{
 					menuItem.IsEnabledChanged += menuItem_IsEnabledChanged;
 				}
@@ -90,14 +90,15 @@ namespace Selvadex.Core.UI.Controls.Wpf
 
         protected void SetAdornerActiveState(bool isActive)
         {
-            adorner.IsActive = isActive;
-
             AdornerLayer layer = AdornerLayer.GetAdornerLayer(this);
             if (layer != null)
-            {
                 EnsureAdorner(layer);
+
+            if (adorner != null)
+                adorner.IsActive = isActive;
+
+            if (layer != null)
                 layer.Update(this);
-            }
         }
 
 		protected override void OnToggle()
@@ -158,7 +159,7 @@ namespace Selvadex.Core.UI.Controls.Wpf
 		{
 			if (DropDown != null)
 			{
-				IsEnabled = DropDown.Items.Cast<MenuItem>().Any(i => i.IsEnabled);
+				IsEnabled = DropDown.Items.OfType<MenuItem>().Any(i => i.IsEnabled);
 				Visibility = IsEnabled || !HiddeWhenAllItemsDisabled ? Visibility.Visible : Visibility.Collapsed;
 			}
 		}
