@@ -24,17 +24,34 @@ namespace Selvadex.Core.UI.Controls.Wpf
 
         public static readonly DependencyProperty EntityMetadataProperty = DependencyProperty.Register(
             "EntityMetadata", typeof (EntityUIMetadata), typeof (EntityContentControl),
-            new UIPropertyMetadata((d, e) => ((EntityContentControl) d).OnEntityMetadataChanged()));
+            new UIPropertyMetadata((d, e) =>
+            {
+                var control = (EntityContentControl) d;
+                var oldMetadata = e.OldValue as EntityUIMetadata;
+                if (oldMetadata != null)
+                    oldMetadata.MetadataChanged -= control.EntityMetadata_MetadataChanged;
+                control.OnEntityMetadataChanged();
+            }));
 
         public static readonly DependencyProperty UIBuilderFactoryProperty = DependencyProperty.Register(
              "UIBuilderFactory", typeof(IUIBuilderFactory), typeof(EntityContentControl),
              new UIPropertyMetadata(UIBuilding.UIBuilderFactory.IsInitialized ? UIBuilding.UIBuilderFactory.Factory : new DefaultUIBuilderFactory(), 
-             (d, e) => ((EntityContentControl)d).OnEntityMetadataChanged()));
+             (d, e) =>
+             {
+                 var control = (EntityContentControl)d;
+                 control.entityUIBuilder = null;
+                 control.OnEntityMetadataChanged();
+             }));
 
 	    public static readonly DependencyProperty EntityUILayoutProperty = DependencyProperty.Register(
 	        "EntityUILayout", typeof(IEntityUILayout), typeof(EntityContentControl),
 	        new UIPropertyMetadata(new EntityCustomLayout(),
-	            (d, e) => ((EntityContentControl) d).OnEntityMetadataChanged()));
+	            (d, e) =>
+	            {
+	                var control = (EntityContentControl) d;
+	                control.entityUIBuilder = null;
+	                control.OnEntityMetadataChanged();
+	            }));
 
         public static readonly DependencyProperty BuildOnVisibleProperty =
             DependencyProperty.Register("BuildOnVisible", typeof (bool), typeof (EntityContentControl));
@@ -87,7 +104,7 @@ namespace Selvadex.Core.UI.Controls.Wpf
             set
             {
                 SetValue(EntityUILayoutProperty, value);
-                MessageBox.Show("Layout set");
+                Debug.WriteLine("Layout set");
             }
 	    }
 
@@ -160,11 +177,11 @@ namespace Selvadex.Core.UI.Controls.Wpf
                         using (ShowWaitingCursorOnBuild ? new CursorScope(Cursors.Wait) : null)
                             entityUIBuilder.Build(this);
 
-                        if (EntityMetadata != null)
-                            EntityMetadata.MetadataChanged += EntityMetadata_MetadataChanged;
-
                         InvokeMetadataChanged(new EventArgs());
                     }
+
+                    if (EntityMetadata != null)
+                        EntityMetadata.MetadataChanged += EntityMetadata_MetadataChanged;
                 }
             }
             catch (Exception e)
