@@ -64,8 +64,7 @@ namespace Selvadex.Core.UI.Controls.Wpf
                 if (storedProps == null) return;
 
                 gridViewColumn.Width = storedProps.width;
-                if (storedProps.header != null)
-                    gridViewColumn.Header = storedProps.header;
+                gridViewColumn.Header = storedProps.header;
                 if (storedProps.headerTemplate != null)
                     gridViewColumn.HeaderTemplate = storedProps.headerTemplate;
             }
