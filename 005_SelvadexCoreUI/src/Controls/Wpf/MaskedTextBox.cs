@@ -16,6 +16,7 @@ namespace Selvadex.Core.UI.Controls.Wpf
         private CultureInfo cultureInfo;
         private bool skipCoersion;
         private string tempRawText;
+        private char promptCharacter;
 
         static MaskedTextBox()
         {
@@ -74,8 +75,21 @@ namespace Selvadex.Core.UI.Controls.Wpf
 
         public char PromptCharacter
         {
-            get;
-            set;
+            get { return this.promptCharacter; }
+            set
+            {
+                this.promptCharacter = value;
+                if (this.maskedTextProvider != null)
+                {
+                    this.maskedTextProvider.PromptChar = value;
+                    if (this.IsKeyboardFocused)
+                    {
+                        int tempSelectionStart = this.SelectionStart;
+                        this.SetTextInternal(this.maskedTextProvider.ToString(IncludePromptOnFocus, true));
+                        this.SelectionStart = tempSelectionStart;
+                    }
+                }
+            }
         }
 
         public CultureInfo CultureInfo
