@@ -46,6 +46,7 @@ namespace Selvadex.Core.UI.Metadata
             : base(source, false)
         {
             entityType = source.entityType;
+            EditMode = source.EditMode;
             foreach (var kvp in source.membersMetadata)
             {
                 membersMetadata.Add(kvp.Key, new MemberUIMetadata(this, kvp.Value));
