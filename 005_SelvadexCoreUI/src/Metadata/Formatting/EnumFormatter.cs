@@ -60,7 +60,7 @@ namespace Selvadex.Core.UI.Metadata.Formatting
 
         public static String GetDescription<T>(String format, T arg, String resourceMode = null)
         {
-            var formatter = new EnumFormatter(typeof (T))
+            var formatter = new EnumFormatter(TypeUtils.GetTargetType(typeof (T)))
                                 {
                                     ResourceMode = resourceMode
                                 };
@@ -88,18 +88,19 @@ namespace Selvadex.Core.UI.Metadata.Formatting
             {
                 arg = Enum.ToObject(EnumType, arg);
             }
-            // Entries are only ever added, never removed or replaced, so the read after the lock
+            // Entries are only ever added, never removed or replaced, so the read below
             // finds the key.
+            IDictionary<String, EnumUIMetadata> uiMetadata;
             lock (uiMetadataMap)
             {
                 if (!uiMetadataMap.ContainsKey(arg.GetType()))
                 {
                     uiMetadataMap.Add(arg.GetType(), EnumFormatter.GetEnumUIMetadata(arg.GetType()));
                 }
+                uiMetadata = uiMetadataMap[arg.GetType()];
             }
-            IDictionary<String, EnumUIMetadata> uiMetadata = uiMetadataMap[arg.GetType()];
             EnumUIMetadata enumUIMetadata = null;
-            if (uiMetadata != null)
+            if (uiMetadata != null && Enum.GetName(arg.GetType(), arg) != null)
             {
                 uiMetadata.TryGetValue(Enum.GetName(arg.GetType(), arg), out enumUIMetadata);
             }
@@ -114,8 +115,11 @@ namespace Selvadex.Core.UI.Metadata.Formatting
                 // Cached metadata is shared by every formatter of the type. The mode is therefore
                 // set just before reading Caption, so the caption follows this formatter's
                 // ResourceMode.
-                enumUIMetadata.ResourceMode = ResourceMode;
-                return enumUIMetadata.Caption;
+                lock (enumUIMetadata)
+                {
+                    enumUIMetadata.ResourceMode = ResourceMode;
+                    return enumUIMetadata.Caption;
+                }
             }
         }
 
@@ -127,16 +131,17 @@ namespace Selvadex.Core.UI.Metadata.Formatting
                 return null;
             }
             arg = Enum.ToObject(EnumType, arg);
+            IDictionary<String, EnumUIMetadata> uiMetadata;
             lock (uiMetadataMap)
             {
                 if (!uiMetadataMap.ContainsKey(arg.GetType()))
                 {
                     uiMetadataMap.Add(arg.GetType(), EnumFormatter.GetEnumUIMetadata(arg.GetType()));
                 }
+                uiMetadata = uiMetadataMap[arg.GetType()];
             }
-            IDictionary<String, EnumUIMetadata> uiMetadata = uiMetadataMap[arg.GetType()];
             EnumUIMetadata enumUIMetadata = null;
-            if (uiMetadata != null)
+            if (uiMetadata != null && Enum.GetName(arg.GetType(), arg) != null)
             {
                 uiMetadata.TryGetValue(Enum.GetName(arg.GetType(), arg), out enumUIMetadata);
             }
@@ -144,8 +149,11 @@ namespace Selvadex.Core.UI.Metadata.Formatting
             {
                 return Enum.Format(arg.GetType(), arg, String.IsNullOrEmpty(format) ? "G" : format);
             }
-            enumUIMetadata.ResourceMode = ResourceMode;
-            return enumUIMetadata.Description;
+            lock (enumUIMetadata)
+            {
+                enumUIMetadata.ResourceMode = ResourceMode;
+                return enumUIMetadata.Description;
+            }
         }
 
         /// <summary>
@@ -160,14 +168,15 @@ namespace Selvadex.Core.UI.Metadata.Formatting
             {
                 return null;
             }
+            IDictionary<String, EnumUIMetadata> metadata;
             lock (uiMetadataMap)
             {
                 if (!uiMetadataMap.ContainsKey(targetType))
                 {
                     uiMetadataMap.Add(targetType, EnumFormatter.GetEnumUIMetadata(targetType));
                 }
+                metadata = uiMetadataMap[targetType];
             }
-            var metadata = uiMetadataMap[targetType];
             String result = null;
             if (metadata != null)
             {
@@ -175,8 +184,11 @@ namespace Selvadex.Core.UI.Metadata.Formatting
                 // formatter's mode. When nothing matches, the default pair has a null Key.
                 result = metadata.FirstOrDefault(x =>
                                                      {
-                                                         x.Value.ResourceMode = ResourceMode;
-                                                         return x.Value.Caption == arg;
+                                                         lock (x.Value)
+                                                         {
+                                                             x.Value.ResourceMode = ResourceMode;
+                                                             return x.Value.Caption == arg;
+                                                         }
                                                      }).Key;
             }
             if (result != null)
