@@ -146,14 +146,15 @@ namespace Selvadex.Core.UI.Metadata.ListItemsLoading
             // An EnumType set on the loader takes precedence over the member's type.
             Type enumerationType = GetTargetEnumType(this.EnumType ?? memberUIMetadata.MemberType);
             // Locked because the cache is static and may be filled from several threads at once.
+            IDictionary<object, EnumUIMetadata> enumUIMetadataMap;
             lock (uiMetadataMap)
             {
                 if (!uiMetadataMap.ContainsKey(enumerationType))
                 {
                     uiMetadataMap.Add(enumerationType, GetEnumUIMetadata(enumerationType));
                 }
+                enumUIMetadataMap = uiMetadataMap[enumerationType];
             }
-            IDictionary<object, EnumUIMetadata> enumUIMetadataMap = uiMetadataMap[enumerationType];
             var items = new List<ListItem>();
             // This also sets nullValue as a side effect, so it must run before GetNullValue is
             // called.
