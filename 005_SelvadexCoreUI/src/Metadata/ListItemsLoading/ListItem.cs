@@ -42,7 +42,7 @@ namespace Selvadex.Core.UI.Metadata.ListItemsLoading
             }
 
             var itemObj = (ListItem) obj;
-            return itemObj.Value == Value && Equals(itemObj.Text, Text);
+            return Equals(itemObj.Value, Value) && Equals(itemObj.Text, Text);
         }
 
         public override int GetHashCode()
