@@ -39,11 +39,11 @@ namespace Selvadex.Core.UI.Metadata.MaskProviders
         [Assert]
         public virtual string CreateMask([NoAssert] IFormatProvider formatProvider, MemberUIMetadata memberUIMetadata)
         {
-            // A null provider falls back to the current UI culture, not the current formatting
+            // A null provider falls back to the current formatting culture, not the current UI
             // culture.
             if (formatProvider == null)
             {
-                formatProvider = Thread.CurrentThread.CurrentUICulture;
+                formatProvider = Thread.CurrentThread.CurrentCulture;
             }
             if (formatProvider == null)
             {
