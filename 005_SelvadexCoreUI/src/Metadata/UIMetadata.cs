@@ -81,34 +81,38 @@ namespace Selvadex.Core.UI.Metadata
         public Assembly ResourceAssembly
         {
             get { return resourceAssembly ?? DefaultResourceAssembly; }
-            set { resourceAssembly = value; }
+            set 
+            { 
+                resourceAssembly = value;
+                resourceManager = null;
+            }
         }
 
         public string GetCaption(string _resourceMode)
         {
-            var saveResourceMode = ResourceMode;
+            var saveResourceMode = resourceMode;
             try
             {
-                ResourceMode = _resourceMode ?? "";
+                resourceMode = _resourceMode ?? "";
                 return caption ?? (GetText(CaptionResourceKey, true));
             }
             finally
             {
-                ResourceMode = saveResourceMode;
+                resourceMode = saveResourceMode;
             }
         }
 
         public string GetDescription(string _resourceMode)
         {
-            var saveResourceMode = ResourceMode;
+            var saveResourceMode = resourceMode;
             try
             {
-                ResourceMode = _resourceMode ?? "";
+                resourceMode = _resourceMode ?? "";
                 return description ?? (GetText(DescriptionResourceKey, false));
             }
             finally
             {
-                ResourceMode = saveResourceMode;
+                resourceMode = saveResourceMode;
             }
         }
         protected ResourceManager ResourceManager
