@@ -75,13 +75,15 @@ namespace Selvadex.Core.UI.Mvvm
 				var resultList = new List<object>();
 
 				// Arguments are paired by position, and any that do not fit their parameter are
-				// dropped. Extra arguments beyond the parameter count are ignored. Example: args
-				// ("a", 5) for (string, string, int) keep "a", drop 5, and pad to ("a", null,
+				// replaced by null. Extra arguments beyond the parameter count are ignored. Example: args
+				// ("a", 5) for (string, string, int) keep "a", pass null for 5, and pad to ("a", null,
 				// null).
 				for (int i = 0; i < Math.Min(args.Length, parameters.Length); i++)
 				{
 					if (args[i] == null || parameters[i].ParameterType.IsAssignableFrom(args[i].GetType()))
 						resultList.Add(args[i]);
+					else
+						resultList.Add(null);
 				}
 
 				// Missing values are null. For a value-type parameter, MethodInfo.Invoke passes
