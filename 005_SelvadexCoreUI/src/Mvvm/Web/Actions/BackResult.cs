@@ -53,7 +53,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Actions
                     {
                         sb.Append( "&" );
                     }
-                    sb.AppendFormat( "{0}={1}", key, item.QueryStrings[key] );
+                    sb.AppendFormat( "{0}={1}", System.Uri.EscapeDataString( key ), System.Uri.EscapeDataString( item.QueryStrings[key].ToString() ) );
                     started = true;
                 }
             }
