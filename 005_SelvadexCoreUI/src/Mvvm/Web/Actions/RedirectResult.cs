@@ -84,7 +84,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Actions
                     {
                         sb.Append( "&" );
                     }
-                    sb.AppendFormat( "{0}={1}", key, QueryStrings[key] );
+                    sb.AppendFormat( "{0}={1}", key, System.Uri.EscapeDataString( QueryStrings[key] ) );
                     started = true;
                 }
             }
