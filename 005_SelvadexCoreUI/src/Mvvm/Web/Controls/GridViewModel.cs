@@ -36,10 +36,6 @@ namespace Selvadex.Core.UI.Mvvm.Web.Controls
 		public GridViewModel(PageViewModel owner)
 			:this(owner,false)
 		{
-			owner.OnGetStateObject += delegate(PageViewModel sender)
-				{
-					return GetStateObject();
-				};
 		}
 
 		public GridViewModel(PageViewModel owner, bool bindOnStart)
