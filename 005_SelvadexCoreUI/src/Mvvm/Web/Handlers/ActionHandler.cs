@@ -31,7 +31,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Handlers
                 }
                 foreach (string key in context.Request.Form.AllKeys)
                 {
-                    parametersCollection.Add(key, context.Request.Form[key]);
+                    parametersCollection[key] = context.Request.Form[key];
                 }
                 controller.ExecuteAction(urlItems[len - 1], null, parametersCollection);
             }
