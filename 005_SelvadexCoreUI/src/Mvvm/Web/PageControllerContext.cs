@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Web;
 
 namespace Selvadex.Core.UI.Mvvm.Web
@@ -36,7 +37,16 @@ namespace Selvadex.Core.UI.Mvvm.Web
 
 		public T GetQueryStringItem<T>(string key)
 		{
-			return (T)((object)HttpContext.Request.QueryString[key] ?? default(T));
+			string value = HttpContext.Request.QueryString[key];
+			if (value == null)
+			{
+				return default(T);
+			}
+			if (value is T)
+			{
+				return (T)(object)value;
+			}
+			return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(value);
 		}
 
 		public T GetSessionStateItem<T>(string key)
