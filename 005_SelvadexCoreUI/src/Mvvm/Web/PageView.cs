@@ -169,6 +169,10 @@ namespace Selvadex.Core.UI.Mvvm.Web
 				if (SaveToHistoryAllowed && viewModel.IsInHistoryIncluded)
 					pageHistory.PutHistoryItem(((IViewModelInternal)viewModel).SaveHistoryState());
 			}
+			catch (System.Threading.ThreadAbortException)
+			{
+				throw;
+			}
 			catch (Exception ex)
 			{
 				HandleException(ex);
