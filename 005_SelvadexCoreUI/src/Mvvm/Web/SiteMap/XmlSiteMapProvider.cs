@@ -11,6 +11,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.SiteMap
         private static readonly HashSet<string> defaultAttributes = new HashSet<string> {
                 "key", "url", "title", "description", "resourceKey" };
 
+        private readonly object buildLock = new object();
         private SiteMapNode rootNode;
         private XmlNamespaceManager namespaceManager;
         private string fileName;
@@ -43,6 +44,8 @@ namespace Selvadex.Core.UI.Mvvm.Web.SiteMap
 
 		public override SiteMapNode BuildSiteMap()
 		{
+			lock (buildLock)
+			{
 			if (rootNode != null) return rootNode;
 
 			try
@@ -68,6 +71,8 @@ namespace Selvadex.Core.UI.Mvvm.Web.SiteMap
 			}
 			catch (Exception e)
 			{
+				rootNode = null;
+				Clear();
 				throw new SiteMapProviderException("Error occured during bulding a SiteMap.", e);
 			}
             finally
@@ -75,6 +80,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.SiteMap
                 EnableLocalization = false;
             }
 			return rootNode;
+			}
 		}
 
 		protected SiteMapNode CreateNodeFromElement(XmlElement element)
