@@ -80,16 +80,16 @@ namespace Selvadex.Core.UI.Mvvm.Web.State
 				switch (stateStorage)
 				{
 					case StateStorage.SessionState:
-						property.Value = (T)context.GetSessionStateItem<object>(Key);
+						property.Value = (T)(context.GetSessionStateItem<object>(Key) ?? default(T));
 						break;
 					case StateStorage.LocalSessionState:
-						property.Value = (T)context.GetLocalSessionStateItem<object>(Key);
+						property.Value = (T)(context.GetLocalSessionStateItem<object>(Key) ?? default(T));
 						break;
 					case StateStorage.ApplicationState:
-						property.Value = (T)context.GetApplicationStateItem<object>(Key);
+						property.Value = (T)(context.GetApplicationStateItem<object>(Key) ?? default(T));
 						break;
 					case StateStorage.WebCache:
-						property.Value = (T)context.GetCacheItem<object>(Key);
+						property.Value = (T)(context.GetCacheItem<object>(Key) ?? default(T));
 						break;
 				}
 			}
