@@ -68,7 +68,8 @@ namespace Selvadex.Core.UI.Mvvm.Wpf.Binding
     protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
     {
       base.OnPropertyChanged(e);
-      BindCommand();
+      if (RoutedEvent != null)
+        BindCommand();
     }
 
     protected Delegate CreateDelegate(Type eventHandlerType)
