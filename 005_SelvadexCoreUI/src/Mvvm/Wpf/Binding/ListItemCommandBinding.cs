@@ -76,7 +76,7 @@ namespace Selvadex.Core.UI.Mvvm.Wpf.Binding
       {
         int eventSetterIndex = itemsControl.ItemContainerStyle.Setters.IndexOf(eventSetter);
 
-        if (eventSetterIndex >= 0)
+        if ((eventSetterIndex >= 0) && (!itemsControl.ItemContainerStyle.Setters.IsSealed))
           itemsControl.ItemContainerStyle.Setters.RemoveAt(eventSetterIndex);
       }
     }
