@@ -282,7 +282,7 @@ namespace Selvadex.Core.UI.Mvvm.Wpf
 			}
 			else
 			{
-				this.window.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, method, args);
+				this.window.Dispatcher.BeginInvoke(method, System.Windows.Threading.DispatcherPriority.Normal, args);
 			}
 		}
 
