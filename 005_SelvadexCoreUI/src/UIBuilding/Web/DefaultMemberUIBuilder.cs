@@ -1,3 +1,4 @@
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Selvadex.Core.Assertion.Attributes;
@@ -99,7 +100,7 @@ namespace Selvadex.Core.UI.UIBuilding.Web
 				throw new UIBuildingException("Target UI control is not built.");
 
 			// A Label is not posted by the browser, so this parses the text the server last set.
-			value = MemberMetadata.ParseValue(label.Text);
+			value = MemberMetadata.ParseValue(HttpUtility.HtmlDecode(label.Text));
 		}
 
 		/// <summary>
@@ -110,7 +111,7 @@ namespace Selvadex.Core.UI.UIBuilding.Web
 			if (label == null)
 				throw new UIBuildingException("Target UI control is not built.");
 
-			label.Text = MemberMetadata.FormatValue(value);
+			label.Text = HttpUtility.HtmlEncode(MemberMetadata.FormatValue(value));
 		}
 		
 		/// <summary>
