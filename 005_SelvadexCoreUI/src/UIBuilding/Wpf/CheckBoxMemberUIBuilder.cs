@@ -168,6 +168,9 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
                 }
 
                 binding.UpdateSourceTrigger = currentBinding.UpdateSourceTrigger;
+                binding.ValidatesOnDataErrors = currentBinding.ValidatesOnDataErrors;
+                foreach (var rule in currentBinding.ValidationRules)
+                    binding.ValidationRules.Add(rule);
 
                 BindingOperations.SetBinding(checkBox, System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, binding);
             }
