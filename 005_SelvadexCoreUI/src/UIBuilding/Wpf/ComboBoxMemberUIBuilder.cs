@@ -223,6 +223,7 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
                 else
                 {
                     binding.Converter = currentBinding.Converter;
+                    binding.ConverterParameter = currentBinding.ConverterParameter;
                     var converter = binding.Converter as IUIMetadataConverter;
                     if (converter != null)
                     {
