@@ -37,11 +37,6 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
 
             FindControl(((ContentControl)target).Content as UIElement, entityUIBuilder.EntityMetadata.Members.Values.First(), entityUIBuilder.GetMemberValueUIBuilder(entityUIBuilder.EntityMetadata.Members.Values.First()) as IWpfMemberUIBuilder, controls);
 
-            if (controls.Count == 0)
-            {
-                return null;
-            }
-
             foreach (UIElement control in controls)
             {
                 entityUIBuilder.GetMemberValueUIBuilder(entityUIBuilder.EntityMetadata.Members.Values.First()).Attach(control);
@@ -55,7 +50,7 @@ namespace Selvadex.Core.UI.UIBuilding.Wpf
 
                 if (controls.Count == 0)
                 {
-                    return null;
+                    continue;
                 }
 
                 foreach (UIElement control in controls)
