@@ -158,7 +158,10 @@ namespace Selvadex.Core.Validation
                 }
             }
 
-            this.Message = string.Format(localizedFormatString, this.formatArguments);
+            if (localizedFormatString != null)
+            {
+                this.Message = string.Format(localizedFormatString, this.formatArguments);
+            }
 
             return this;
         }
