@@ -37,6 +37,18 @@ namespace Selvadex.Core.Validation
         /// <param name="context">Контекст сериализации исключения</param>
         public ValidationException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            this.validationResult = (ValidationResult)info.GetValue("ValidationResult", typeof(ValidationResult));
+        }
+
+        /// <summary>
+        /// Сохранение данных исключения при сериализации
+        /// </summary>
+        /// <param name="info">Информация о сериализации исключения</param>
+        /// <param name="context">Контекст сериализации исключения</param>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ValidationResult", validationResult, typeof(ValidationResult));
         }
 
         /// <summary>
