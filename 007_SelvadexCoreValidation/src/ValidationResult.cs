@@ -135,7 +135,7 @@ namespace Selvadex.Core.Validation
         /// <returns><value>true</value> – если в коллекции найдена ошибка, согласно условиям, иначе – <value>false</value></returns>
         public bool Contains(object entityKey, string memberName)
         {
-            return errors.FirstOrDefault(e => (e.EntityKey == entityKey && e.MemberName == memberName)) != null;
+            return errors.FirstOrDefault(e => (object.Equals(e.EntityKey, entityKey) && e.MemberName == memberName)) != null;
         }
 
         /// <summary>
@@ -178,7 +178,10 @@ namespace Selvadex.Core.Validation
         [AssertAspect]
         public void RemoveError(ValidationError error)
         {
-            errors.Remove(error);
+            if (!errors.Remove(error))
+            {
+                return;
+            }
 
             if (error.IsWarning)
             {
