@@ -29,6 +29,7 @@ public class DatePicker : System.Windows.Controls.DatePicker
 		// for IsReadOnly to take effect.
 		dropDownButton = GetTemplateChild("PART_Button") as Button;
 		textBox = GetTemplateChild("PART_TextBox") as DatePickerTextBox;
+		IsReadOnlyChanged(IsReadOnly);
 	}
 
 	/// <summary>
