@@ -88,6 +88,7 @@ public class DecimalTextBox : TextBox
 				else
 				{
 					Text = lastValidText;
+					IsTextAllowed(Text);
 					e.Handled = true;
 					CaretIndex = caretIndex;
 				}
@@ -130,6 +131,11 @@ public class DecimalTextBox : TextBox
 			textChanging = true;
 			OnPropertyChanged(e);
 			Text = e.NewValue?.ToString() ?? "";
+			if(e.Property == DoubleValueProperty)
+				DecimalValue = (decimal?) DoubleValue;
+			else
+				DoubleValue = (double?) DecimalValue;
+			lastValidText = Text;
 		}
 		finally
 		{
