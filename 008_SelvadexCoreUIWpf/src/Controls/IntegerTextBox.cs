@@ -83,9 +83,9 @@ namespace Selvadex.Core.UI.Wpf.Controls
 
             if (long.TryParse(text, out long val))
             {
-                if (val >= Minimum && val <= Maximum && val >= int.MinValue && val <= int.MaxValue)
+                if (val >= int.MinValue && val <= int.MaxValue && (val >= 0 ? val <= Maximum : val >= Minimum))
                 {
-                    IntValue = (int)val;
+                    IntValue = val >= Minimum && val <= Maximum ? (int?)val : null;
                     return true;
                 }
             }
@@ -111,6 +111,7 @@ namespace Selvadex.Core.UI.Wpf.Controls
                     else
                     {
                         Text = this.lastValidText;
+                        IsTextAllowed(this.lastValidText);
                         e.Handled = true;
                         this.CaretIndex = caretIndex;
                     }
@@ -151,6 +152,7 @@ namespace Selvadex.Core.UI.Wpf.Controls
                 textChanging = true;
                 OnPropertyChanged(e);
                 Text = e.NewValue?.ToString() ?? "";
+                this.lastValidText = Text;
             }
             finally
             {
