@@ -130,7 +130,8 @@ public class MultiSelectComboBox : ComboBox
 			    {
 				    object value = GetSingleSelectedValue(item.Item);
 				    selectedItems.Add(value);
-					commonType = value.GetType();
+					if(value != null)
+						commonType = value.GetType();
 			    }
 		    }
 		    Array selectedValues = (commonType == null) ? selectedItems.ToArray() : selectedItems.ToArray(commonType);
