@@ -58,6 +58,14 @@ public class Transitioner
 		// merged in.
 		if(fe != null && !GetStyleCreated(fe))
 		{
+			// Waits until the element is loaded so that triggers added after the collection was stored are included.
+			if(!fe.IsLoaded)
+			{
+				fe.Loaded -= OnElementLoaded;
+				fe.Loaded += OnElementLoaded;
+				return;
+			}
+
 			var newStyle = new Style();
 			// The element's runtime type makes an existing style valid as BasedOn, which requires
 			// a compatible target type.
@@ -73,5 +81,12 @@ public class Transitioner
 			fe.Style = newStyle;
 			SetStyleCreated(fe, true);
 		}
+	}
+
+	private static void OnElementLoaded(object sender, RoutedEventArgs e)
+	{
+		var fe = (FrameworkElement) sender;
+		fe.Loaded -= OnElementLoaded;
+		OnTriggersChanged(fe, default(DependencyPropertyChangedEventArgs));
 	}
 }
