@@ -212,7 +212,11 @@ namespace Selvadex.Core.UI.Wpf.UIBuilding
 				{
 					Path = binding.Path,
 					Mode = binding.Mode,
-					StringFormat = binding.StringFormat
+					StringFormat = binding.StringFormat,
+					ConverterParameter = binding.ConverterParameter,
+					ConverterCulture = binding.ConverterCulture,
+					FallbackValue = binding.FallbackValue,
+					TargetNullValue = binding.TargetNullValue
 				};
 				// The trace level is carried over so diagnostics set on the original binding still
 				// apply to the copy.
