@@ -103,7 +103,7 @@ namespace Daltetec.ElRecept.Model.Formatters
                 poskytovatel = lekarnik.Poskytovatel;
 
             htmlWriter.RenderBeginTag(HtmlTextWriterTag.Div);
-            htmlWriter.Write(osoba.CeleJmeno);
+            htmlWriter.WriteEncodedText(osoba.CeleJmeno);
             htmlWriter.RenderEndTag();
 
             if (poskytovatel != null)
@@ -115,7 +115,7 @@ namespace Daltetec.ElRecept.Model.Formatters
                 htmlWriter.AddAttribute(HtmlTextWriterAttribute.Title, poskytovatel.CeleJmeno + ", " + poskytovatel.Adresa.PlnyNazev);
                 htmlWriter.RenderBeginTag(HtmlTextWriterTag.Div);
                 htmlWriter.RenderBeginTag(HtmlTextWriterTag.Small);
-                htmlWriter.Write(l);
+                htmlWriter.WriteEncodedText(l);
                 htmlWriter.RenderEndTag();
                 htmlWriter.RenderEndTag();
             }
