@@ -76,8 +76,9 @@ namespace Daltetec.ElRecept.Model.ListItemsLoaders
 					{
 						result.Add(lekarWsc.NacistDataPracoviste(subjektPracovisteId));
 					}
-					catch
+					catch (Exception ex)
 					{
+						System.Diagnostics.Trace.TraceError("NacistDataPracoviste({0}) failed: {1}", subjektPracovisteId, ex);
 					}
 				}
 			}
@@ -94,13 +95,15 @@ namespace Daltetec.ElRecept.Model.ListItemsLoaders
 							using(CreatePracovisteCache())
 								result.Add(lekarWsc.NacistDataPracoviste(idPrac));
 						}
-						catch
+						catch (Exception ex)
 						{
+							System.Diagnostics.Trace.TraceError("NacistDataPracoviste({0}) failed: {1}", idPrac, ex);
 						}
 					});
 				}
-				catch
+				catch (Exception ex)
 				{
+					System.Diagnostics.Trace.TraceError("NacistSeznamPracovist({0}) failed: {1}", subjektId, ex);
 				}
 			}
 
