@@ -37,7 +37,7 @@ namespace Daltetec.ElRecept.Model.ListItemsLoaders
 			}
 			catch (Exception)
 			{
-				return null;
+				throw;
 			}
 		}
 	}
