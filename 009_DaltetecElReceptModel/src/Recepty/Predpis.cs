@@ -32,7 +32,7 @@ namespace Daltetec.ElRecept.Model.Recepty
 
         public Predpis(params LecivyPripravek[] lecivePripravky) : this()
         {
-            this.lecivePripravky = lecivePripravky;
+            this.lecivePripravky = lecivePripravky?.ToList();
         }
 
         [ResourceMemberUIMetadata]
