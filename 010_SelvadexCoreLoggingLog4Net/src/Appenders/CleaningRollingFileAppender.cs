@@ -34,7 +34,7 @@ namespace Selvadex.Core.Logging.Log4Net.Appenders
 				{
 					foreach (var file in Directory.GetFiles(dirName, filename + ".*"))
 					{
-						if (ArchiveDaysLimit > 0 && !file.ToLower().EndsWith(".zip"))
+						if (ArchiveDaysLimit > 0 && !file.ToLower().EndsWith(".zip") && !file.ToLower().EndsWith(".gz"))
 						{
 							if (System.IO.File.GetLastWriteTime(file).AddDays(ArchiveDaysLimit) <= DateTime.Now)
 							{
@@ -56,7 +56,7 @@ namespace Selvadex.Core.Logging.Log4Net.Appenders
 
 		protected void ArchiveFile(string filename)
 		{
-			var newName = filename + ".zip";
+			var newName = filename + ".gz";
 			using (var r = new StreamReader(filename))
 			{
 				using (var outFile = System.IO.File.OpenWrite(newName))

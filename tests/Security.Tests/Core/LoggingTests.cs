@@ -163,7 +163,7 @@ namespace Security.Tests.Core
                 appender.Close();
                 Assert.False(File.Exists(old));
                 Assert.False(File.Exists(expired));
-                using (var r = new StreamReader(new GZipStream(File.OpenRead(old + ".zip"), CompressionMode.Decompress)))
+                using (var r = new StreamReader(new GZipStream(File.OpenRead(old + ".gz"), CompressionMode.Decompress)))
                     Assert.Equal("old entry", r.ReadToEnd());
             }
             finally { Directory.Delete(dir, true); }
