@@ -85,9 +85,8 @@ namespace Selvadex.Core.Logging.ObjectLogFormatters {
 			}
 			else {
 				if(p.Attributes != null && p.Attributes.Length > 0) {
-					// One shared instance is returned, with its Attribute replaced on each call.
-					CustomAttributeLogFormatter formatter =
-						(CustomAttributeLogFormatter)formatters[typeof(ParamLogAttribute)];
+					// A new instance is returned for each call, carrying that call's Attribute.
+					CustomAttributeLogFormatter formatter = new CustomAttributeLogFormatter();
 					formatter.Attribute = (ParamLogAttribute)p.Attributes[0];
 					return formatter;
 				}
@@ -119,9 +118,11 @@ namespace Selvadex.Core.Logging.ObjectLogFormatters {
 		}
 
 		private static IObjectLogFormatter FindLogFormatter(object value) {
-			foreach(Type type in types) {
-				if(type.IsInstanceOfType(value)) {
-					return formatters[type];
+			lock(types) {
+				foreach(Type type in types) {
+					if(type.IsInstanceOfType(value)) {
+						return formatters[type];
+					}
 				}
 			}
 
