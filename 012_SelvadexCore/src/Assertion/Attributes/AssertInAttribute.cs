@@ -39,7 +39,7 @@ namespace Selvadex.Core.Assertion.Attributes
 				if (!valueArray.OfType<Object>().Any(o => o.Equals(value)))
 					throw new ArgumentException(string.Format(String.IsNullOrEmpty(Message) ? Resources.Exceptions.ASSERT_PARAM_MUST_BE_IN : Message, StringUtils.Join(", ", valueArray.Length, i => valueArray.GetValue(i).ToString())), pi.Name);
 			}
-			else if (!value.Equals(Value)) 
+			else if (!Object.Equals(value, Value)) 
 			    throw new ArgumentException(String.Format(String.IsNullOrEmpty(Message) ? Resources.Exceptions.ASSERT_PARAM_MUST_BE_EQUAL_TO : Message, Value), pi.Name);
 		}
 	}
