@@ -28,7 +28,7 @@ namespace Selvadex.Core.Assertion.Attributes
 		/// <param name="value">The value.</param>
 		public override void Assert(ParameterInfo pi, Object value)
 		{
-			if (value.Equals(Value)) throw new ArgumentException(String.Format(String.IsNullOrEmpty(Message) ? Resources.Exceptions.ASSERT_PARAM_MUST_NOT_BE_EQUAL_TO : Message, Value), pi.Name);
+			if (Object.Equals(value, Value)) throw new ArgumentException(String.Format(String.IsNullOrEmpty(Message) ? Resources.Exceptions.ASSERT_PARAM_MUST_NOT_BE_EQUAL_TO : Message, Value), pi.Name);
 		}
 	}
 }
