@@ -121,7 +121,7 @@ namespace Selvadex.Core.Assertion.Attributes
       }
 
       // no return value - wrong inccect attribute use
-      if (m.ReturnParameter == null)
+      if (m.ReturnParameter == null || m.ReturnType == typeof(void))
       {
         System.Console.WriteLine(
           string.Format(
@@ -134,7 +134,10 @@ namespace Selvadex.Core.Assertion.Attributes
       foreach (ParamAssertAttribute pa in
         m.ReturnParameter.GetCustomAttributes(typeof(ParamAssertAttribute), true))
       {
-        pa.CompileTimeValidate(m.ReturnParameter);
+        if (!pa.CompileTimeValidate(m.ReturnParameter))
+        {
+          return false;
+        }
       }
 
       return base.CompileTimeValidation(method);
