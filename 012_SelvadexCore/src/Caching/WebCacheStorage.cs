@@ -127,9 +127,10 @@ namespace Selvadex.Core.Caching
 		/// </summary>
 		/// <param name="key">The Object to be used as the key of the element to add.</param>
 		/// <param name="value">The Object to use as the value of the element to add.</param>
-		/// <param name="overwrite">Not used by this storage; an item already stored under the key is kept.</param>
+		/// <param name="overwrite">When true, an item already stored under the key is replaced; otherwise it is kept.</param>
 		public void Store(object key, object value, bool overwrite)
 		{
+			if (overwrite) RemoveFromCache(GetCacheKey(key));
 			AddToCache(GetCacheKey(key), value, null, AbsoluteExpiration, SlidingExpiration, CacheItemPriority.Normal, (key1, value1, reason) => { });
 		}
 
@@ -197,7 +198,7 @@ namespace Selvadex.Core.Caching
 		protected string ParseEntityTypeFromCacheKey(string cacheKey)
 		{
 			var spatedKeyParts = cacheKey.Split(';');
-			return spatedKeyParts[1];
+			return spatedKeyParts.Length > 1 ? spatedKeyParts[1] : null;
 		}
 
 		/// <summary>
