@@ -124,7 +124,7 @@ namespace Selvadex.Core.ComponentModel.Attributes
         public override void OnSuccess(MethodExecutionEventArgs e)
         {
             var newValue = e.Arguments[0];
-            if (this.AlwaysNotify || newValue != this.originalValue)
+            if (this.AlwaysNotify || !object.Equals(newValue, this.originalValue))
             {
                 var field = this.eventField;
                 var method = this.eventMethod;
