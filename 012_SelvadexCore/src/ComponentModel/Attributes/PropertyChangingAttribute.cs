@@ -62,7 +62,10 @@ namespace Selvadex.Core.ComponentModel.Attributes
             base.RuntimeInitialization(method);
 
             this.property = this.FindProperty(method);
-            this.eventField = method.DeclaringType.GetField("PropertyChanging", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            for (var type = method.DeclaringType; type != null && this.eventField == null; type = type.BaseType)
+            {
+                this.eventField = type.GetField("PropertyChanging", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            }
         }
 
         /// <summary>
@@ -74,7 +77,7 @@ namespace Selvadex.Core.ComponentModel.Attributes
             var oldValue = this.property.GetValue(e.Instance, null);
 
             var newValue = e.Arguments[0];
-            if (newValue != oldValue)
+            if (!object.Equals(newValue, oldValue) && this.eventField != null)
             {
                 var del = (Delegate)this.eventField.GetValue(e.Instance);
                 if (del != null)
@@ -86,7 +89,7 @@ namespace Selvadex.Core.ComponentModel.Attributes
 
         protected PropertyInfo FindProperty(MethodBase method)
         {
-            return method.DeclaringType.GetProperties(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.GetSetMethod() == method);
+            return method.DeclaringType.GetProperties(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.GetSetMethod(true) == method);
         }
     }
 }
