@@ -38,7 +38,7 @@ namespace Selvadex.Core.Cryptography
 
         public static byte[] Encrypt(this string data, byte[] key, byte[] salt)
         {
-            return EncryptionUtils.Encrypt(Encoding.ASCII.GetBytes(data), key, salt);
+            return EncryptionUtils.Encrypt(Encoding.UTF8.GetBytes(data), key, salt);
         }
 
         public static byte[] Decrypt(this byte[] hash, byte[] key, byte[] salt)
@@ -64,7 +64,7 @@ namespace Selvadex.Core.Cryptography
         {
             if (encoding == null)
             {
-                encoding = Encoding.ASCII;
+                encoding = Encoding.UTF8;
             }
 
             var derivedBytes = new Rfc2898DeriveBytes(key, salt, 1);
