@@ -29,10 +29,16 @@ namespace Selvadex.Core.Cryptography
         public override void Dispose()
         {
             base.Dispose();
-            certificateTask.Wait();
-            if (filename != null)
+            try
             {
-                Task.Run(() => File.Delete(filename));
+                certificateTask.Wait();
+            }
+            finally
+            {
+                if (filename != null)
+                {
+                    Task.Run(() => File.Delete(filename));
+                }
             }
         }
 
