@@ -63,14 +63,24 @@ namespace Selvadex.Core.IO
 
         public override void Write(string value)
         {
-            base.Write(value);
+            base.Write(Escape(value));
 
             this.Write(';');
         }
 
         public override void WriteLine(string value)
         {
-            base.WriteLine(value + ";");
+            base.WriteLine(Escape(value) + ";");
+        }
+
+        private static string Escape(string value)
+        {
+            if (value == null || value.IndexOfAny(new[] { ';', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         public override void Flush()
