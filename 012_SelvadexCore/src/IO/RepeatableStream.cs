@@ -25,6 +25,7 @@ namespace Selvadex.Core.IO
                 if (value)
                 {
                     this.TempStream.Flush();
+                    this.TempStream.Position = 0;
                 }
 
                 this.repeatedReading = value;
