@@ -119,10 +119,16 @@ namespace Security.Tests.Core
                 part.Text = "Žluťoučký kůň = " + encoding;
                 message.Parts.Add(part);
             }
+            var plain = new MultiPart();
+            plain.MIMEHeader.ContentType = "text/plain";
+            plain.MIMEHeader.ContentTransferEncoding = "7bit";
+            plain.Text = "plain = 7bit";
+            message.Parts.Insert(0, plain);
             var sw = new StringWriter { NewLine = "\r\n" };
             message.Save(sw);
             var loaded = MultiPartMessage.LoadFromStream(new MultiPartMessageStream(new MemoryStream(Encoding.ASCII.GetBytes(sw.ToString()))));
-            Assert.Equal(new[] { "Žluťoučký kůň = base64", "Žluťoučký kůň = quoted-printable" }, loaded.Parts.Select(p => p.Text));
+            Assert.StartsWith("plain = 7bit", loaded.Parts[0].Text);
+            Assert.Equal(new[] { "Žluťoučký kůň = base64", "Žluťoučký kůň = quoted-printable" }, loaded.Parts.Skip(1).Select(p => p.Text));
 
             var b64 = new Base64Stream(new MemoryStream(Encoding.ASCII.GetBytes("QQ==\r\n")));
             Assert.Equal(1, b64.Read(new byte[8], 0, 8));

@@ -83,12 +83,23 @@ namespace Selvadex.Core.Net.Mail
 
         protected internal static Stream CreateTransferEncodingStream(Stream baseStream, string contentTransferEncoding)
         {
-            switch (contentTransferEncoding)
+            switch ((contentTransferEncoding ?? string.Empty).Trim().ToLowerInvariant())
             {
                 case "quoted-printable":
                     return new QuotedPrintableStream(baseStream, false);
                 case "base64":
                     return new Base64Stream(baseStream, false);
+                case "":
+                case "7bit":
+                case "8bit":
+                case "binary":
+                    // Saving writes the bytes as they are; loading reads the part up to its boundary.
+                    if (baseStream.CanWrite)
+                        return baseStream;
+                    var plainStream = new MemoryStream();
+                    baseStream.CopyTo(plainStream);
+                    plainStream.Position = 0;
+                    return plainStream;
                 default:
                     throw new NotSupportedException(string.Format("Content Transfer Encoding not supported: {0}", contentTransferEncoding));
             }
