@@ -130,6 +130,12 @@ namespace Security.Tests.Core
             Assert.StartsWith("plain = 7bit", loaded.Parts[0].Text);
             Assert.Equal(new[] { "Žluťoučký kůň = base64", "Žluťoučký kůň = quoted-printable" }, loaded.Parts.Skip(1).Select(p => p.Text));
 
+            // A last header line ending in ";" is followed by the blank line that ends the header.
+            var raw = "Content-Type: multipart/related; boundary=b\r\n\r\n\r\n--b\r\nContent-Transfer-Encoding: base64\r\nContent-Type: text/plain;\r\n\r\nQQ==\r\n--b--\r\n";
+            var load = Task.Run(() => MultiPartMessage.LoadFromStream(new MultiPartMessageStream(new MemoryStream(Encoding.ASCII.GetBytes(raw)))));
+            Assert.True(load.Wait(5000));
+            Assert.Equal(new byte[] { 65 }, load.Result.Parts[0].Bytes);
+
             var b64 = new Base64Stream(new MemoryStream(Encoding.ASCII.GetBytes("QQ==\r\n")));
             Assert.Equal(1, b64.Read(new byte[8], 0, 8));
         }

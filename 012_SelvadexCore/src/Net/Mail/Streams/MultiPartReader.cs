@@ -9,6 +9,8 @@ namespace Selvadex.Core.Net.Mail.Streams
     public class MultiPartReader
     {
         private readonly Stream stream;        
+        // Set when a continued header line meets the blank line that ends the header.
+        private bool headerEnded;
 
         public MultiPartReader(Stream stream)
         {
@@ -67,13 +69,20 @@ namespace Selvadex.Core.Net.Mail.Streams
 
         protected string ReadSingleHeaderItem()
         {
+            if (headerEnded) return null;
             string s = ReadLine();
             if (string.IsNullOrEmpty(s)) return null;
 
             var result = new StringBuilder(s);
             while (result[result.Length-1] == ';')
             {
-                result.Append(ReadLine());
+                string next = ReadLine();
+                if (string.IsNullOrEmpty(next))
+                {
+                    headerEnded = true;
+                    break;
+                }
+                result.Append(next);
             }
             return result.ToString();
         }
