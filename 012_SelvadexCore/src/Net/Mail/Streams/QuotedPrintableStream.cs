@@ -201,7 +201,7 @@ namespace Selvadex.Core.Net.Mail.Streams
                 if (b == 13 || b == 10)
                 {
                     this.InsertLineBreak(false);
-                    if (num < count && buffer[offset + num] == 10)
+                    if (b == 13 && num < count && buffer[offset + num] == 10)
                     {
                         num++;
                     }
@@ -212,7 +212,7 @@ namespace Selvadex.Core.Net.Mail.Streams
                     {
                         // Need to encode bytes <32 or >126 according to RFC 2045-6.7.(2)
                         // insert soft line-break if current line length exceeces max line length.
-                        if (this.currentLineLength >= this.maxLineLength - 2)
+                        if (this.currentLineLength >= this.maxLineLength - 3)
                         {
                             // Soft line break must be inserted before the "current" character so the
                             // TOTAL line length will not be exceeded by this char encoding.
