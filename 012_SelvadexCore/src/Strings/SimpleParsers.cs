@@ -26,6 +26,7 @@ namespace Selvadex.Core.Strings
             Parsers.Add(typeof (Guid), new GuidParser());
 
             Parsers.Add(typeof (Byte?), new NullableParser(new ByteParser()));
+            Parsers.Add(typeof (Int16?), new NullableParser(new ShortParser()));
             Parsers.Add(typeof (Int32?), new NullableParser(new IntParser()));
             Parsers.Add(typeof (Int64?), new NullableParser(new LongParser()));
             Parsers.Add(typeof (float?), new NullableParser(new FloatParser()));
