@@ -13,6 +13,8 @@ namespace Selvadex.Core.Threading
             {
                 SynchronizationContext.SetSynchronizationContext(null);
                 var task = action();
+                if (Task.WhenAny(task, Task.Delay(timeoutMilliseconds)).GetAwaiter().GetResult() != task)
+                    throw new TimeoutException();
                 return task.GetAwaiter().GetResult();
             }
             finally
