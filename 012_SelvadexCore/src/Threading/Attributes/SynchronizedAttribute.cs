@@ -34,7 +34,7 @@ namespace Selvadex.Core.Threading.Attributes
         public override void OnEnter(MethodExecutionEventArgs e)
         {
             if (lockObject == null)
-                lockObject = new object();
+                Interlocked.CompareExchange(ref lockObject, new object(), null);
 
             Monitor.Enter(lockObject);
         }
