@@ -21,7 +21,7 @@ namespace Selvadex.Core.Utils
 
             for (int i = 0; i < a1.Length; i++)
             {
-                if (!a1.GetValue(i).Equals(a2.GetValue(i)))
+                if (!object.Equals(a1.GetValue(i), a2.GetValue(i)))
                     return false;
             }
 
@@ -108,7 +108,7 @@ namespace Selvadex.Core.Utils
             if (a1 == null || a2 == null || a1.Count() != a2.Count())
                 return false;
 
-            return a1.All(i => a2.Contains(i));
+            return a1.All(i => a1.Count(x => EqualityComparer<T>.Default.Equals(x, i)) == a2.Count(x => EqualityComparer<T>.Default.Equals(x, i)));
         }
 
         public static string Print(this ICollection a)
@@ -208,7 +208,10 @@ namespace Selvadex.Core.Utils
             int order = 1;
             foreach (T t in e.OrderBy(orderFunc))
             {
-                if (order != orderFunc(t))
+                int current = orderFunc(t);
+                if (current < order)
+                    continue;
+                if (current > order)
                     break;
 
                 order++;
