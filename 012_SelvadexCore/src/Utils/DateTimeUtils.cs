@@ -6,6 +6,8 @@ namespace Selvadex.Core.Utils
     {
         public static int ToUnixUTC(this DateTime dateTime)
         {
+            if (dateTime.Kind == DateTimeKind.Local)
+                dateTime = dateTime.ToUniversalTime();
             DateTime d = new DateTime(1970, 1, 1);
             TimeSpan ts = dateTime.Subtract(d);
             return (int)ts.TotalSeconds;
