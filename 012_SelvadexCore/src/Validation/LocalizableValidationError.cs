@@ -95,11 +95,11 @@ namespace Selvadex.Core.Validation
                         var memberName = parameters[1].Trim();
                         var type = Type.GetType(parameters[0].Trim(), false);
 
-                        if (type == null)
-                            throw new NullReferenceException("Type must be specified to localize validation message.");
-
-                        var caption = captionProvider.GetCaption(type, string.IsNullOrEmpty(memberName) ? null : memberName);
-                        formatArguments[i] = caption ?? memberName;
+                        if (type != null)
+                        {
+                            var caption = captionProvider.GetCaption(type, string.IsNullOrEmpty(memberName) ? null : memberName);
+                            formatArguments[i] = caption ?? memberName;
+                        }
                     }
 
 
@@ -123,7 +123,8 @@ namespace Selvadex.Core.Validation
                 }
             }
 
-            Message = string.Format(resFormatString, formatArguments);
+            if (resFormatString != null)
+                Message = string.Format(resFormatString, formatArguments);
             return this;
         }
 
