@@ -30,6 +30,13 @@ namespace Selvadex.Core.Validation
         public ValidationException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            validationResult = (ValidationResult)info.GetValue("ValidationResult", typeof(ValidationResult));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ValidationResult", validationResult, typeof(ValidationResult));
         }
 
         #endregion
