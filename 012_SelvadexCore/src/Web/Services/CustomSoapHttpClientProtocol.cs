@@ -224,7 +224,12 @@ namespace Selvadex.Core.Web.Services
             if (handler != null) {
                 var soapMessage = new XmlDocument { XmlResolver = null };
                 if (responseText != null) {
-                    soapMessage.LoadXml(responseText);
+                    try {
+                        soapMessage.LoadXml(responseText);
+                    }
+                    catch (XmlException) {
+                        soapMessage = null;
+                    }
                 }
 
 
