@@ -119,7 +119,7 @@ namespace Daltetec.ElRecept.Signer
 				tab2.Items[5].Type = ViewDataValueType.Number;
 				tab2.Items[6].Caption = new ViewDataLocalizableText(new ViewDataLocalizableTextItem("Adresa", null), new ViewDataLocalizableTextItem("Address", "en"));
 				tab2.Items[6].Value = "Zelenohorská hooodně dloouhá uuulice 2342/23, Praha - Žížaloves, 145 00";
-				tab2.Items[6].Type = ViewDataValueType.Number;
+				tab2.Items[6].Type = ViewDataValueType.TextBox;
 				tab2.Items[6].Colspan = 2;
 				tab2.Items[7].Caption = new ViewDataLocalizableText(new ViewDataLocalizableTextItem("Jméno", null), new ViewDataLocalizableTextItem("First name", "en"));
 				tab2.Items[7].Value = "Jan";
