@@ -65,7 +65,7 @@ namespace Selvadex.Core.Validation
 
         public bool Contains(object entityKey, string memberName)
         {
-            return errors.FirstOrDefault(e => e.EntityKey == entityKey && e.MemberName == memberName) != null;
+            return errors.FirstOrDefault(e => object.Equals(e.EntityKey, entityKey) && e.MemberName == memberName) != null;
         }
 
         public ValidationError[] GetItemsForMember(object entity, string memberName)
@@ -88,7 +88,8 @@ namespace Selvadex.Core.Validation
         [Assert]
         public void RemoveError(ValidationError error)
         {
-            errors.Remove(error);
+            if (!errors.Remove(error))
+                return;
             if (error.IsWarning)
                 warningsCount--;
             else
