@@ -56,10 +56,11 @@ public class DecimalTextBox : TextBox
 		}
 
 		decimal result;
-		// Parsing uses the current culture. With Minimum 0, "-5" parses but is rejected.
-		if(decimal.TryParse(text, out result) && (result >= Minimum) && (result <= Maximum))
+		// Parsing uses the current culture. With Minimum 0, "-5" parses but is rejected; text that
+		// typing may still bring into range, such as "1" with Minimum 10, is kept without a value.
+		if(decimal.TryParse(text, out result) && (result >= 0 ? result <= Maximum : result >= Minimum))
 		{
-			DecimalValue = result;
+			DecimalValue = result >= Minimum && result <= Maximum ? result : (decimal?) null;
 			DoubleValue = (double?) DecimalValue;
 			return true;
 		}
