@@ -93,11 +93,13 @@ namespace Security.Tests.Core
             table.Columns.Add("A");
             table.Columns.Add("B");
             table.Rows.Add("1", "x y");
+            table.Rows.Add("2", "a;\"b\"");
             var ms = new MemoryStream();
             using (var w = new CsvWriter(ms)) { w.Write(table); }
             var r = new CsvReader(new MemoryStream(ms.ToArray()));
             var read = r.ReadHeader();
             Assert.Equal(new object[] { "1", "x y" }, r.ReadDataRow(read).ItemArray.Take(2));
+            Assert.Equal(new object[] { "2", "a;\"b\"" }, r.ReadDataRow(read).ItemArray.Take(2));
 
             r = new CsvReader(new MemoryStream(Encoding.ASCII.GetBytes("A;B;C\r\n\"\";\"a\"\"b\";\"c;d\"\r\n")));
             Assert.Equal(new object[] { "", "a\"b", "c;d" }, r.ReadDataRow(r.ReadHeader()).ItemArray);
@@ -147,6 +149,7 @@ namespace Security.Tests.Core
             var hash = new byte[] { 1, 2, 3, 250 }.Encrypt(key, salt);
             Assert.Equal(new byte[] { 1, 2, 3, 250 }, hash.Decrypt(key, salt));
             Assert.ThrowsAny<CryptographicException>(() => hash.Decrypt(EncryptionUtils.GenerateKey(), salt));
+            Assert.Equal("Lékař", "Lékař".Encrypt(key, salt).Decrypt(key, salt, null));
         }
 
         // Self-signed test certificate "CN=Test" with its RSA key, password "pw".
@@ -223,8 +226,12 @@ namespace Security.Tests.Core
             Assert.Equal("Длина значения Name больше чем 10 символов.", result[0].Message);
             Assert.Equal(4, result.SelectMany(a => result, (a, b) => b).Count());
             Assert.Throws<ValidationException>(() => result.Check(true));
-            result.RemoveError(result[0]);
+            var error = result[0];
+            result.RemoveError(error);
+            result.RemoveError(error);
             result.Check(true);
+            result.AddError(3, "error", this, null, "Name");
+            Assert.Throws<ValidationException>(() => result.Check(true));
         }
 
         [Theory]

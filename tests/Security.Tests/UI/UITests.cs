@@ -189,6 +189,7 @@ namespace Security.Tests.UI
 
             Assert.Equal("Zaplacená", metadata["State"].FormatValue(OrderState.Paid));
             Assert.Equal("Zaplacené", new EnumFormatter(typeof(OrderState), "Plural").Format(null, OrderState.Paid, null));
+            Assert.Equal("7", new EnumFormatter(typeof(OrderState)).Format(null, (OrderState)7, null));
             Assert.Equal(OrderState.New, new EnumFormatter(typeof(OrderState)).Parse(typeof(OrderState), null, "Nová", null));
             Assert.Equal("Nová, Zaplacená", new ArrayFormatter(typeof(OrderState[])).Format(null, new[] { OrderState.New, OrderState.Paid }, null));
         }
