@@ -18,8 +18,8 @@ namespace Selvadex.Core.UI.Mvvm.Web.Actions
         public override void ExecuteResult(IInputController inputController)
         {
             MethodExecutionEventArgs eventArgs = new MethodExecutionEventArgs(this, new object[] { inputController }, null);
-            bn.LogAttribute_128.OnEnter(eventArgs);
-            bn.AssertAttribute_127.OnEnter(eventArgs);
+            WovenAspects.LogAttribute_128.OnEnter(eventArgs);
+            WovenAspects.AssertAttribute_127.OnEnter(eventArgs);
             var context = ((IPageController)inputController).Context;
             HttpResponse response = context.HttpContext.Response;
             response.Clear();
@@ -30,13 +30,13 @@ namespace Selvadex.Core.UI.Mvvm.Web.Actions
             response.Write(Content);
             response.End();
             eventArgs.ReturnValue = null;
-            bn.LogAttribute_128.OnSuccess(eventArgs);
+            WovenAspects.LogAttribute_128.OnSuccess(eventArgs);
         }
 
         static ContentResult()
         {
-            ((MethodLevelAspect) bn.LogAttribute_128).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(ContentResult), @"ExecuteResult", @"Void ExecuteResult(Selvadex.Core.UI.Mvvm.IInputController)"));
-            ((MethodLevelAspect) bn.AssertAttribute_127).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(ContentResult), @"ExecuteResult", @"Void ExecuteResult(Selvadex.Core.UI.Mvvm.IInputController)"));
+            ((MethodLevelAspect) WovenAspects.LogAttribute_128).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(ContentResult), @"ExecuteResult", @"Void ExecuteResult(Selvadex.Core.UI.Mvvm.IInputController)"));
+            ((MethodLevelAspect) WovenAspects.AssertAttribute_127).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(ContentResult), @"ExecuteResult", @"Void ExecuteResult(Selvadex.Core.UI.Mvvm.IInputController)"));
         }
     }
 }

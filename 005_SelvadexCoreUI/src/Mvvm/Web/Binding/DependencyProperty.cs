@@ -13,7 +13,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Binding {
         public DependencyProperty(Func<T> getter, Action<T> setter)
         {
             MethodExecutionEventArgs eventArgs = new MethodExecutionEventArgs(this, new object[] { getter, setter }, null);
-            bn.AssertAttribute_121.OnEnter(eventArgs);
+            WovenAspects.AssertAttribute_121.OnEnter(eventArgs);
             this.getter = getter;
             this.setter = setter;
         }
@@ -22,7 +22,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Binding {
         public DependencyProperty(Func<T> getter)
         {
             MethodExecutionEventArgs eventArgs = new MethodExecutionEventArgs(this, new object[] { getter }, null);
-            bn.AssertAttribute_122.OnEnter(eventArgs);
+            WovenAspects.AssertAttribute_122.OnEnter(eventArgs);
             this.getter = getter;
         }
 
@@ -39,8 +39,8 @@ namespace Selvadex.Core.UI.Mvvm.Web.Binding {
 
         static DependencyProperty()
         {
-            ((MethodLevelAspect) bn.AssertAttribute_122).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(DependencyProperty<>), ".ctor", @"Void .ctor(System.Func`1[T])"));
-            ((MethodLevelAspect) bn.AssertAttribute_121).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(DependencyProperty<>), ".ctor", @"Void .ctor(System.Func`1[T], System.Action`1[T])"));
+            ((MethodLevelAspect) WovenAspects.AssertAttribute_122).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(DependencyProperty<>), ".ctor", @"Void .ctor(System.Func`1[T])"));
+            ((MethodLevelAspect) WovenAspects.AssertAttribute_121).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(DependencyProperty<>), ".ctor", @"Void .ctor(System.Func`1[T], System.Action`1[T])"));
         }
     }
 }

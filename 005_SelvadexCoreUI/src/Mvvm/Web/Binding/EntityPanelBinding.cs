@@ -16,7 +16,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Binding
         protected internal EntityPanelBinding(EntityPanel control, EntityUIMetadata entityUIMetadata, [NoAssert]object entity) : base(control)
         {
             MethodExecutionEventArgs eventArgs = new MethodExecutionEventArgs(this, new object[] { control, entityUIMetadata, entity }, null);
-            bn.AssertAttribute_123.OnEnter(eventArgs);
+            WovenAspects.AssertAttribute_123.OnEnter(eventArgs);
             control.EntityMetadata = entityUIMetadata;
             control.Entity = entity;
         }
@@ -26,7 +26,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Binding
             : base(control)
         {
             MethodExecutionEventArgs eventArgs = new MethodExecutionEventArgs(this, new object[] { control, entityUIMetadata, entityProvider, rebindOnPreRender }, null);
-            bn.AssertAttribute_124.OnEnter(eventArgs);
+            WovenAspects.AssertAttribute_124.OnEnter(eventArgs);
             control.EntityMetadata = entityUIMetadata;
             this.entityProvider = entityProvider;
             control.Load += control_Load;
@@ -47,8 +47,8 @@ namespace Selvadex.Core.UI.Mvvm.Web.Binding
 
         static EntityPanelBinding()
         {
-            ((MethodLevelAspect) bn.AssertAttribute_124).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(EntityPanelBinding), ".ctor", @"Void .ctor(Selvadex.Core.UI.Controls.Web.EntityPanel, Selvadex.Core.UI.Metadata.EntityUIMetadata, System.Func`1[System.Object], Boolean)"));
-            ((MethodLevelAspect) bn.AssertAttribute_123).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(EntityPanelBinding), ".ctor", @"Void .ctor(Selvadex.Core.UI.Controls.Web.EntityPanel, Selvadex.Core.UI.Metadata.EntityUIMetadata, System.Object)"));
+            ((MethodLevelAspect) WovenAspects.AssertAttribute_124).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(EntityPanelBinding), ".ctor", @"Void .ctor(Selvadex.Core.UI.Controls.Web.EntityPanel, Selvadex.Core.UI.Metadata.EntityUIMetadata, System.Func`1[System.Object], Boolean)"));
+            ((MethodLevelAspect) WovenAspects.AssertAttribute_123).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(EntityPanelBinding), ".ctor", @"Void .ctor(Selvadex.Core.UI.Controls.Web.EntityPanel, Selvadex.Core.UI.Metadata.EntityUIMetadata, System.Object)"));
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Binding
         protected internal GridViewCommandsBinding(GridView control, GridViewModel gridViewModel) : base(control)
         {
             MethodExecutionEventArgs eventArgs = new MethodExecutionEventArgs(this, new object[] { control, gridViewModel }, null);
-            bn.AssertAttribute_125.OnEnter(eventArgs);
+            WovenAspects.AssertAttribute_125.OnEnter(eventArgs);
             tableMetadata = gridViewModel.TableMetadata;
             if (control is IGridView) {
                 gridViewModel.GridView = (IGridView) control;
@@ -47,7 +47,7 @@ namespace Selvadex.Core.UI.Mvvm.Web.Binding
         protected internal GridViewCommandsBinding(GridView control, TableUIMetadata tableMetadata, bool autoBind = true) : base(control)
         {
             MethodExecutionEventArgs eventArgs = new MethodExecutionEventArgs(this, new object[] { control, tableMetadata, autoBind }, null);
-            bn.AssertAttribute_126.OnEnter(eventArgs);
+            WovenAspects.AssertAttribute_126.OnEnter(eventArgs);
             this.tableMetadata = tableMetadata;
             if (tableMetadata != null)
             {
@@ -95,8 +95,8 @@ namespace Selvadex.Core.UI.Mvvm.Web.Binding
 
         static GridViewCommandsBinding()
         {
-            ((MethodLevelAspect) bn.AssertAttribute_126).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(GridViewCommandsBinding), ".ctor", @"Void .ctor(System.Web.UI.WebControls.GridView, Selvadex.Core.UI.Metadata.TableUIMetadata, Boolean)"));
-            ((MethodLevelAspect) bn.AssertAttribute_125).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(GridViewCommandsBinding), ".ctor", @"Void .ctor(System.Web.UI.WebControls.GridView, Selvadex.Core.UI.Mvvm.Web.Controls.GridViewModel)"));
+            ((MethodLevelAspect) WovenAspects.AssertAttribute_126).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(GridViewCommandsBinding), ".ctor", @"Void .ctor(System.Web.UI.WebControls.GridView, Selvadex.Core.UI.Metadata.TableUIMetadata, Boolean)"));
+            ((MethodLevelAspect) WovenAspects.AssertAttribute_125).RuntimeInitialization(ReflectionHelper.GetMethod(typeof(GridViewCommandsBinding), ".ctor", @"Void .ctor(System.Web.UI.WebControls.GridView, Selvadex.Core.UI.Mvvm.Web.Controls.GridViewModel)"));
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Selvadex.Core.UI.Mvvm.Web
     /// Aspect instances of the woven methods in this namespace; each class's static constructor
     /// initializes the ones of its methods.
     /// </summary>
-    internal static class bn
+    internal static class WovenAspects
     {
         internal static readonly AssertAttribute AssertAttribute_121 = new AssertAttribute();
         internal static readonly AssertAttribute AssertAttribute_122 = new AssertAttribute();
