@@ -100,9 +100,10 @@ namespace Selvadex.Core.UI.Metadata.Formatting
                 uiMetadata = uiMetadataMap[arg.GetType()];
             }
             EnumUIMetadata enumUIMetadata = null;
-            if (uiMetadata != null && Enum.GetName(arg.GetType(), arg) != null)
+            var name = Enum.GetName(arg.GetType(), arg);
+            if (uiMetadata != null && name != null)
             {
-                uiMetadata.TryGetValue(Enum.GetName(arg.GetType(), arg), out enumUIMetadata);
+                uiMetadata.TryGetValue(name, out enumUIMetadata);
             }
             if (enumUIMetadata == null)
             {
@@ -141,9 +142,10 @@ namespace Selvadex.Core.UI.Metadata.Formatting
                 uiMetadata = uiMetadataMap[arg.GetType()];
             }
             EnumUIMetadata enumUIMetadata = null;
-            if (uiMetadata != null && Enum.GetName(arg.GetType(), arg) != null)
+            var name = Enum.GetName(arg.GetType(), arg);
+            if (uiMetadata != null && name != null)
             {
-                uiMetadata.TryGetValue(Enum.GetName(arg.GetType(), arg), out enumUIMetadata);
+                uiMetadata.TryGetValue(name, out enumUIMetadata);
             }
             if (enumUIMetadata == null)
             {
