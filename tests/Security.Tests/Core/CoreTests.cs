@@ -316,6 +316,10 @@ namespace Security.Tests.Core
             Assert.Contains("$( \"#id\" ).val( 'x' );", sw.ToString());
             js.RenderBeginFunctionCall("alert").RenderEndFunctionCall();
             Assert.EndsWith("alert()", sw.ToString());
+            js.WriteJQueryFunctionCall("#id", "text", "it's");
+            Assert.EndsWith("( 'it\\'s' )", sw.ToString());
+            js.WriteLiteral("a\\\"b");
+            Assert.EndsWith("\"a\\\\\\\"b\"", sw.ToString());
             Assert.Throws<IOException>(() => js.RenderBeginJson().RenderEndCollection());
         }
 

@@ -542,7 +542,7 @@ namespace Selvadex.Core.Web.UI
 
         public virtual void WriteLiteral(string value)
         {
-            writer.Write("\"{0}\"", value);
+            writer.Write("\"{0}\"", value?.Replace("\\", "\\\\").Replace("\"", "\\\""));
         }
 
         public override void Write(bool value)
@@ -592,7 +592,7 @@ namespace Selvadex.Core.Web.UI
             }
 
             if (argument is string) {
-                writer.Write("'{0}'", argument);
+                writer.Write("'{0}'", ((string)argument).Replace("\\", "\\\\").Replace("'", "\\'"));
                 return;
             }
 
